@@ -1,0 +1,124 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Water item state machine: shelf, table, bowl, texture cycle, then done.
+/// </summary>
+public class Sina_Voda : MonoBehaviour {
+
+	public GameObject[] Elementi;
+	public Camera kamera;
+	public static int Stanje;
+	public static bool Pokrenuto;
+	private float index = 1;
+	/// <summary>
+	/// Index cycles 1,2 giving offsets 0.25 and 0.5; the end sets 0.75,0.
+	/// </summary>
+	public static float columns = 4;
+	public static float rows = 1;
+	public static float framesPerSecond = 2;
+
+	void Start () {
+		Stanje = 0;
+		Pokrenuto = false;
+	}
+
+	IEnumerator WaitForAnimation(float sec)
+	{
+		yield return new WaitForSeconds(sec);
+		Pokrenuto = false;
+		Kitchen.PokrenutaAnimacija = false;
+	}
+
+	IEnumerator updateTiling(double cekaj)
+	{
+		double sTime = Time.realtimeSinceStartup;
+		while(Time.realtimeSinceStartup < sTime+cekaj)
+		{
+			index ++;
+			if(index >= 3){
+				index = 1;
+			}
+			float vtmp =index/columns;
+			Vector2 offset = new Vector2(vtmp,0);
+			Elementi[6].transform.GetComponent<Renderer>().material.mainTextureOffset =offset;
+			yield return new WaitForSeconds(1.0f/framesPerSecond);
+		}
+		Stanje = 7;
+		Kitchen.PokrenutaAnimacija = false;
+		Pokrenuto = false;
+		Elementi[6].transform.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(0.75f,0.0f);
+		
+	}	
+
+
+	// Update is called once per frame
+	void Update () {
+		if(Stanje == 1 && !Pokrenuto)
+		{
+			Elementi[6].GetComponent<Animation>().Play("VodaNaPolici");
+			Stanje = 2;
+		}
+
+		// Table move waits until the bowl script reaches state 5 or beyond.
+		if(Sina_Cinija.Stanje >= 5 &&  Stanje == 4 && !Pokrenuto)
+		{
+			Elementi[6].GetComponent<Animation>().Play("VodaNaStolu");
+			Pokrenuto = false;
+			Stanje = 5;
+		}
+
+		// Pouring runs 1.0 s before updateTiling sets Stanje to 7.
+		if(Stanje == 6 && !Pokrenuto)
+		{
+			Pokrenuto = true;
+			StartCoroutine(updateTiling(1.0));
+		}  
+
+		// Runs once; Stanje 8 is terminal for this item.
+		if(Stanje == 7 && !Pokrenuto)
+		{
+			Elementi[6].GetComponent<Animation>().Play("VodaIzCinije");
+			Stanje = 8;
+			Kitchen.TrenutnaA++;
+			Sina_Cinija.Stanje++;
+		}          
+
+
+		if (Input.GetMouseButtonDown(0))
+		{
+			Ray ray = kamera.ScreenPointToRay(Input.mousePosition);
+			RaycastHit hit;
+			if (Physics.Raycast(ray, out hit)) 
+			{
+				if(hit.transform == Elementi[6].transform)
+				{
+					Debug.Log("Voda Stanje" + Stanje);
+					// Only the first click counts; Stanje 4 blocks repeats.
+					if(Stanje < 4 && !Pokrenuto)
+					{
+						Elementi[6].GetComponent<Animation>().Play("VodaSaPolice");
+						Pokrenuto = true;
+						StartCoroutine(WaitForAnimation(Elementi[6].GetComponent<Animation>()["VodaSaPolice"].length));
+						Stanje = 4;
+						Kitchen.DeloviNaS++;
+					}
+					
+					// The shared flag allows only one item into the bowl at a time.
+					if(!Kitchen.PokrenutaAnimacija && Stanje == 5)
+					{
+						Kitchen.PokrenutaAnimacija = true;
+						if(!Pokrenuto)
+						{
+							Elementi[6].GetComponent<Animation>().Play("VodaUCiniju");
+							Pokrenuto = true;
+							StartCoroutine(WaitForAnimation(Elementi[6].GetComponent<Animation>()["VodaUCiniju"].length));
+							Kitchen.DeloviUCiniji ++;
+							Stanje = 6;
+						}
+					}
+				}
+			}
+		}
+	}
+}
