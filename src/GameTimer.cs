@@ -271,7 +271,7 @@ public class GameTimer : MonoBehaviour {
 		bStart= true;
 		gameStartTime = Time.timeSinceLevelLoad;
 		
-		gameObject.SendMessage("PostaviSliku", 0f);
+		gameObject.SendMessage("PostaviSliku", 0);
 		
 		}
 		
