@@ -151,6 +151,7 @@ public static class Scenes
         k.Comp<TextMesh>("Text_Katancic");
         k.Hold("goRecepti", "eTabla", "Recepti", "Zvezdice", "goKatancic");
         k.Place("Indikator", new Vector3(0, -2, -16));
+        k.Place("RernaMrlja", new Vector3(0, -3, 0));
         k.Prefab("Tacka_Isk");
         k.Prefab("Tacka_Uk");
         k.Comp<ParticleSystem>("RernaDim");
