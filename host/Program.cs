@@ -102,6 +102,7 @@ public static class Program
         GameObject g = Find(where);
         if (g == null || Camera.main == null) { Say("no object " + where); return false; }
         Vector3 s = Camera.main.WorldToScreenPoint(g.transform.position);
+        if (s.x < 0 || s.y < 0 || s.x > Screen.width || s.y > Screen.height) { Say(where + " is off the screen"); return false; }
         EngineHost.Pointer(s.x, s.y);
         return true;
     }

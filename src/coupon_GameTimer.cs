@@ -97,6 +97,7 @@ public class coupon_GameTimer : MonoBehaviour
 		StartCoroutine(Odbrojavanje());
 		SpojenoKupona = 0;
 		PropustenoKupona = 0;
+		putanjaf = "/PizzaMaker/";
 		
 		CrtajHome();
     }
