@@ -9,33 +9,22 @@ using Xunit;
 /// <summary>Jobs 23-29: the shop and academy games, more games and the small screens.</summary>
 public class GamesTests
 {
-    /// <summary>Drags the coupon of an item on the belt (paging to it first) onto a screen point, the item's by default.</summary>
-    public static GameObject DragCoupon(Game g, GameObject item, string to = null)
-    {
-        GameObject coupon = g.Obj("c" + item.name);
-        if (Camera.main.WorldToScreenPoint(coupon.transform.position).x > Screen.width) g.Do("tap btnMoveRight");
-        g.Do("down c" + item.name, "move " + (to ?? g.At(item.name)), "up");
-        return coupon;
-    }
-
-    public static GameObject[] Items() => GameObject.FindGameObjectsWithTag("item").OrderByDescending(i => i.transform.position.x).ToArray();
-
     [Fact]
     public void CouponRoundCashesMatchesAndRatesTheCoupons()
     {
         using var g = new Game("pizza coupon");
         Assert.Equal("3", g.Text("TM_COUNT_DOWN"));
         g.Do("wait 8");
-        GameObject item = Items()[0];
-        GameObject coupon = DragCoupon(g, item);
+        GameObject item = Play.Items()[0];
+        GameObject coupon = Play.DragCoupon(g, item);
         Assert.Equal(1, coupon_GameTimer.SpojenoKupona);
         Assert.False(coupon);
         Assert.Same(item.GetComponent<ItemControl>().kasa, item.GetComponent<AudioSource>().lastShot);
 
-        GameObject other = Items()[1];
+        GameObject other = Play.Items()[1];
         GameObject back = g.Obj("c" + other.name);
         Vector3 home = back.transform.position;
-        DragCoupon(g, other, "640 400");
+        Play.DragCoupon(g, other, "640 400");
         Assert.Equal(home, back.transform.position);
         Assert.Equal(1, coupon_GameTimer.SpojenoKupona);
 
@@ -68,14 +57,6 @@ public class GamesTests
         Assert.Equal("LoadingHome", g.Scene);
     }
 
-    /// <summary>Taps the dots of the picture in play in order; returns how many lines it drew.</summary>
-    public static int PlayPicture(Game g)
-    {
-        int dots = GameObject.FindGameObjectsWithTag("Tacka").Length;
-        for (int i = 1; i <= dots; i++) g.Do("tap Point" + i);
-        return g.All("linija").Count;
-    }
-
     [Fact]
     public void DotsRoundDrawsInOrderCountsPicturesAndRates()
     {
@@ -87,7 +68,7 @@ public class GamesTests
         Assert.Empty(g.All("linija"));
         g.Do("tap Point2");
         Assert.Single(g.All("linija"));
-        int lines = PlayPicture(g);
+        int lines = Play.PlayPicture(g);
         var line = g.Obj("Igra").GetComponent<LineStretch>();
         Assert.Equal(dots.Length - 1 + (line.bZatvorenaLinija ? 1 : 0), lines);
         Assert.True(g.Shown("zavrsnaSlika"));

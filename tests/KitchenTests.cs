@@ -8,24 +8,6 @@ public class KitchenTests
 {
     static readonly string[] Shelf = { "Sina_Brasno", "Sina_Kvasac", "Sina_Secer", "Sina_So", "Sina_Ulje", "Sina_Voda" };
 
-    /// <summary>Opens the first recipe, skips to the dough, puts the given toppings on it and bakes it to the rating.</summary>
-    public static void Bake(Game g, bool stopInTime = true, params string[] toppings)
-    {
-        g.Do("wait 0.3", "tap eTabla2", "tap Skip", "wait 1.5");
-        int n = 0;
-        foreach (string t in toppings)
-        {
-            string panel = t.Split('/')[0];
-            string category = new[] { "Premazi_kat", "Sirevi_kat", "Meso_kat", "Povrce_kat", "Zacini_kat", "Kecap_kat" }[panel[5] - '0'];
-            g.Do("tap goMeniBack", "tap " + category, "tap " + t);
-            if (panel != "Pizza0") g.Do("tap " + g.At("Ploca", -40 + 20 * n++, 30));
-        }
-        g.Do("tap RernaBtn", stopInTime ? "wait 6" : "wait 2", "tap RernaStop", "wait 1");
-    }
-
-    /// <summary>The first recipe as it is written: a spread and a cheese.</summary>
-    public static void BakePerfect(Game g) => Bake(g, true, "Pizza0/01", "Pizza1/01");
-
     [Fact]
     public void RecipesMoveWithArrowsAndSwipesShowingStarsLockAndDot()
     {
@@ -133,7 +115,7 @@ public class KitchenTests
     public void BakingStoppedEarlyBurnsAndTheKitchenStartsAgain()
     {
         using var g = new Game("Kitchen");
-        Bake(g, false);
+        Play.Bake(g, false);
         Assert.True(g.Shown("RernaMrlja"));
         Assert.False(g.Shown("goRate"));
         g.Do("wait 5");
@@ -150,7 +132,7 @@ public class KitchenTests
     public void APerfectPizzaIsRatedFiveStarsAndSaved()
     {
         using var g = new Game("Kitchen");
-        BakePerfect(g);
+        Play.BakePerfect(g);
         Assert.True(g.Shown("goRate"));
         g.Do("wait 3");
         Assert.Equal(5, Enumerable.Range(0, 5).Count(i => g.Shown("ZvezdiceRate" + i)));
@@ -169,7 +151,7 @@ public class KitchenTests
     public void EndMenuSlidesSavesPicturesAndGoesWhereItSays()
     {
         using var g = new Game("Kitchen");
-        BakePerfect(g);
+        Play.BakePerfect(g);
         g.Do("tap Exit", "wait 1.5");
         Assert.True(g.Shown("goMenu_Zadnji") && !g.Shown("goRate"));
         g.Do("tap goLancicZadnji", "wait 1.2");
@@ -185,7 +167,7 @@ public class KitchenTests
         Assert.Equal(1, g.Saved("f_share_fb"));
         g.Do("tap 4.PlayAgain");
         Assert.Equal(2, g.Log.Count(l => l == "Scene: Kitchen"));
-        BakePerfect(g);
+        Play.BakePerfect(g);
         g.Do("tap Exit", "wait 1.5", "tap 3.More_Games");
         Assert.Equal("MoreGames", g.Scene);
     }
@@ -194,7 +176,7 @@ public class KitchenTests
     public void TouchingTheMaskMakesItTransparentThere()
     {
         using var g = new Game("Kitchen");
-        BakePerfect(g);
+        Play.BakePerfect(g);
         var mask = (Texture2D)g.Obj("Maska").GetComponent<Renderer>().material.mainTexture;
         Assert.Equal(1f, mask.GetPixel(128, 128).a);
         g.Do("tap Maska");

@@ -176,7 +176,7 @@ public class MenuTests
     {
         using var g = new Game("Osnova", Played, ("br_napravljenih_pica", 4));
         g.Do("tap CollKitchen", "tap PlayBtn", "wait 1.5");
-        KitchenTests.BakePerfect(g);
+        Play.BakePerfect(g);
         g.Do("tap Exit", "wait 1", "tap 7.Home", "wait 0.5");
         Assert.Equal("Osnova", g.Scene);
         Assert.True(g.Shown("goAch_Unlock") && g.Shown("goBedz_unlock") && g.Shown("goPizza_Unlock"));

@@ -11,19 +11,19 @@ public class RulesTests
     public void KitchenStarsFollowTheRecipeAndOnlyTheBestIsKept()
     {
         using var g = new Game("Kitchen");
-        KitchenTests.Bake(g, true, "Pizza0/01");
+        Play.Bake(g, true, "Pizza0/01");
         g.Do("wait 1.5");
         Assert.Equal(4, Stars(g));
         Assert.True(g.Shown("good_text"));
         Assert.Equal(4, g.Saved("zvz1"));
 
         g.Do("tap Exit", "wait 1.5", "tap 4.PlayAgain");
-        KitchenTests.Bake(g, true, "Pizza0/01", "Pizza1/01", "Pizza3/01");
+        Play.Bake(g, true, "Pizza0/01", "Pizza1/01", "Pizza3/01");
         g.Do("wait 1.5");
         Assert.Equal(4, Stars(g));
 
         g.Do("tap Exit", "wait 1.5", "tap 4.PlayAgain");
-        KitchenTests.Bake(g, true, "Pizza0/01", "Pizza1/01", "Pizza3/01", "Pizza3/02", "Pizza3/03");
+        Play.Bake(g, true, "Pizza0/01", "Pizza1/01", "Pizza3/01", "Pizza3/02", "Pizza3/03");
         g.Do("wait 1.5");
         Assert.Equal(2, Stars(g));
         Assert.True(g.Shown("bad_text"));
@@ -184,7 +184,7 @@ public class RulesTests
         {
             int dots = GameObject.FindGameObjectsWithTag("Tacka").Length;
             bool closed = g.Obj("Igra").GetComponent<LineStretch>().bZatvorenaLinija;
-            Assert.Equal(dots - 1 + (closed ? 1 : 0), GamesTests.PlayPicture(g));
+            Assert.Equal(dots - 1 + (closed ? 1 : 0), Play.PlayPicture(g));
             seen.Add(closed);
             g.Do("wait 1");
         }
@@ -202,12 +202,12 @@ public class RulesTests
         for (int i = 0; i < 2000 && item == null; i++)
         {
             EngineHost.Frame();
-            item = GamesTests.Items().FirstOrDefault(it => it.GetComponent<ItemControl>().bFailed);
+            item = Play.Items().FirstOrDefault(it => it.GetComponent<ItemControl>().bFailed);
         }
         Assert.NotNull(item);
         GameObject coupon = g.Obj("c" + item.name);
         Vector3 home = coupon.transform.position;
-        GamesTests.DragCoupon(g, item);
+        Play.DragCoupon(g, item);
         Assert.Equal(0, coupon_GameTimer.SpojenoKupona);
         Assert.Equal(home, coupon.transform.position);
     }
