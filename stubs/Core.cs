@@ -27,19 +27,13 @@ namespace UnityEngine
 
         public static void Destroy(Object o) { if (o) World.Destroy(o); }
 
-        public static Object Instantiate(Object original)
-        {
-            if (original is GameObject go) return World.Copy(go);
-            if (original is Component c) return World.Copy(c.gameObject).GetComponent(c.GetType());
-            return original;
-        }
+        public static Object Instantiate(Object original) => World.Copy((GameObject)original);
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            Object copy = Instantiate(original);
-            Transform t = copy is GameObject g ? g.transform : ((Component)copy).transform;
-            t.position = position;
-            t.rotation = rotation;
+            GameObject copy = World.Copy((GameObject)original);
+            copy.transform.position = position;
+            copy.transform.rotation = rotation;
             return copy;
         }
     }
@@ -52,7 +46,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform { get; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -73,11 +66,6 @@ namespace UnityEngine
         {
             foreach (Component c in components) if (c is T t && !c.destroyed) return t;
             return default;
-        }
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-            return null;
         }
         public T AddComponent<T>() where T : Component, new()
         {
@@ -205,7 +193,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => World.Print(message == null ? "Null" : message.ToString());
-        public static void LogError(object message) => World.Print("Error: " + message);
     }
 
     /// <summary>The engine's loop: the scene's objects, frames, messages, coroutines and scene loads.</summary>
@@ -343,7 +330,6 @@ namespace UnityEngine
             {
                 case WaitForEndOfFrame _: return endOfFrame;
                 case AsyncOperation op: return op.isDone;
-                case Coroutine other: return other.done;
             }
             return frame >= co.resumeFrame && Time.time >= co.resumeTime - 1e-4;
         }

@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None = 0, Escape = 27, Space = 32, Return = 13 }
+    public enum KeyCode { None = 0, Escape = 27 }
 
     public static class Time
     {
@@ -59,7 +59,6 @@ namespace UnityEngine
         public static bool isEditor => false;
         public static string persistentDataPath => dataFolder ??= Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "PizzaMaker");
         public static string dataPath => AppContext.BaseDirectory.TrimEnd('/', '\\');
-        public static string loadedLevelName => World.loadedLevel;
 
         public static void LoadLevel(string name) { World.pendingLevel = name; }
 
@@ -101,7 +100,6 @@ namespace UnityEngine
 
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => Values.TryGetValue(key, out int v) ? v : defaultValue;
-        public static bool HasKey(string key) => Values.ContainsKey(key);
 
         public static void SetInt(string key, int value)
         {

@@ -99,7 +99,6 @@ namespace UnityEngine
     /// <summary>An orthographic camera: screen x and y map to its right and up axes, screen z to its forward axis.</summary>
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
 
         public static Camera main
@@ -135,7 +134,7 @@ namespace UnityEngine
         public virtual int height { get; protected set; }
     }
 
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+    public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
 
     public class Texture2D : Texture
     {
