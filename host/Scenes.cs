@@ -90,7 +90,7 @@ public static class Scenes
         k.Alias("ExitRate", "Exit").Alias("IzabraniRecept", "eTabla2").Alias("Elementi", "goElementi")
          .Alias("Meni_glavni", "goMeni_Glavni")
          .Own<Ukrasavanje>("goBack", "goBackStrana").Own<ZadnjiMeni>("goLancic", "goLancicZadnji")
-         .Size("Recepti", 2).Size("Zvezdice", 5).Size("ZvezdiceRate", 5).Size("xDetails", 15).Size("xOk", 15);
+         .Size("Recepti", 2).Size("Zvezdice", 5).Size("xDetails", 15).Size("xOk", 15);
         k.Add<Jezici>(null);
         var delovi = k.Add<DeloviKlik>(null);
         k.Add<Kitchen>("Skripta");
@@ -169,7 +169,7 @@ public static class Scenes
 
         k.Hold("goZakljucano", "goBack", "ExitBack", "dugmeVideo");
         k.Hold("Rerna", "goVatra", "goVarnice");
-        k.Hold("goRate", "ZvezdiceRate", "eTablaRate", "Exit", "Good", "Bad", "good_text", "bad_text", "exellent_text");
+        RatingPanel(k);
         k.Hold("Details", "xDetails", "xOk");
         k.Hide("goElementi", "ZadnjiSastojak", "Sto", "Daska", "Oklagija", "Testo", "Tanjir", "Lopata", "Rerna", "Ploca", "Premazi",
             "AnimObj", "goMeniUkrasavanje", "goMenu_Gornji", "ZutaTrakica", "RernaBtn", "RernaStop", "goTajmerRerna", "RernaDim",
@@ -179,10 +179,16 @@ public static class Scenes
         k.Finish();
     }
 
-    static void Rating(SceneKit k)
+    /// <summary>The rating panel every game ends on: five stars, the board, Exit and the three words.</summary>
+    static void RatingPanel(SceneKit k)
     {
         k.Size("ZvezdiceRate", 5);
         k.Hold("goRate", "ZvezdiceRate", "eTablaRate", "Exit", "Good", "Bad", "good_text", "bad_text", "exellent_text");
+    }
+
+    static void Rating(SceneKit k)
+    {
+        RatingPanel(k);
         k.Hold("goMenu_Zadnji", "1.Share", "3.More_Games", "4.PlayAgain", "7.Home");
         k.Hide("goRate", "goMenu_Zadnji");
     }

@@ -6,8 +6,6 @@ using Xunit;
 /// <summary>Jobs 13-22: the kitchen.</summary>
 public class KitchenTests
 {
-    static readonly string[] Shelf = { "Sina_Brasno", "Sina_Kvasac", "Sina_Secer", "Sina_So", "Sina_Ulje", "Sina_Voda" };
-
     [Fact]
     public void RecipesMoveWithArrowsAndSwipesShowingStarsLockAndDot()
     {
@@ -49,8 +47,7 @@ public class KitchenTests
     public void DoughFromTheShelfBringsTheLastIngredientThenTheBoard()
     {
         using var g = new Game("Kitchen");
-        g.Do("wait 0.3", "tap eTabla2", "tap Sina_Cinija");
-        foreach (string s in Shelf) g.Do("tap " + s, "tap " + s, "wait 1.7");
+        Play.MakeDough(g);
         Assert.False(g.Shown("ZadnjiSastojak"));
         g.Do("tap Sina_Mikser", "tap Sina_Mikser", "wait 2");
         Assert.Equal(7, Kitchen.DeloviUCiniji);
@@ -64,8 +61,7 @@ public class KitchenTests
     public void FiveStrokesOfThePinRollTheDoughFull()
     {
         using var g = new Game("Kitchen");
-        g.Do("wait 0.3", "tap eTabla2", "tap Sina_Cinija");
-        foreach (string s in Shelf) g.Do("tap " + s, "tap " + s, "wait 1.7");
+        Play.MakeDough(g);
         g.Do("tap Sina_Mikser", "tap Sina_Mikser", "wait 2", "tap ZadnjiSastojak");
         string[] pin = g.At("Oklagija").Split(' ');
         g.Do("down Oklagija");

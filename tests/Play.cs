@@ -1,9 +1,17 @@
 using System.Linq;
 using UnityEngine;
 
-/// <summary>Longer plays that several tests share: a pizza baked, a coupon dragged, a dot picture played.</summary>
+/// <summary>Longer plays that several tests share: a dough made, a pizza baked, a coupon dragged, a dot picture played.</summary>
 public static class Play
 {
+    /// <summary>Opens the first recipe, takes the bowl, then puts each shelf ingredient on the table and into the bowl (the mixer is left).</summary>
+    public static void MakeDough(Game g)
+    {
+        g.Do("wait 0.3", "tap eTabla2", "tap Sina_Cinija");
+        foreach (string s in new[] { "Sina_Brasno", "Sina_Kvasac", "Sina_Secer", "Sina_So", "Sina_Ulje", "Sina_Voda" })
+            g.Do("tap " + s, "tap " + s, "wait 1.7");
+    }
+
     /// <summary>Opens the first recipe, skips to the dough, puts the given toppings on it and bakes it to the rating.</summary>
     public static void Bake(Game g, bool stopInTime = true, params string[] toppings)
     {
