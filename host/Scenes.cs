@@ -41,7 +41,7 @@ public static class Scenes
         var k = new SceneKit(true);
         k.Alias("goMenu", "Menu_glavni").Alias("goBack", "Back").Alias("goBackAch", "Back_Ach")
          .Alias("Dugme_settings", "Menu_Dugme").Alias("MeniDugme", "Menu_Dugme")
-         .Alias("Ach_dugme", "Ach_Dugme").Alias("AchDugme", "Ach_Dugme").Alias("Menu_dugmici", "goMenu_dugmici")
+         .Alias("Ach_dugme", "Ach_Dugme").Alias("AchDugme", "Ach_Dugme").Alias("Menu_dugmici", "goMenu_dugmici").Alias("goProzor", "Prozor")
          .Size("CollZastave", 25).Size("TrofejiAch", 15);
         var jezici = k.Add<Jezici>(null);
         k.Add<GuiClass>(null);
@@ -58,6 +58,7 @@ public static class Scenes
         k.Hold("Menu_glavni", "goMenu_dugmici", "Back", "goIntro", "Menu_jezici");
         k.Hold("PitalicaZvezdica", "No_button", "Yes_button");
         k.Hold("goTrofeji", "TrofejiAch");
+        k.Hold("goAchivment", "Back_Ach");
         k.Place("goTrofeji", new Vector3(0, 0, -3));
         // The corner buttons keep their depth on screen when the menu puts them at the edge.
         k.Place("Menu_Dugme", new Vector3(20, 0, -16.5f));
@@ -68,9 +69,8 @@ public static class Scenes
         dugmici.ListaDugmica = new[] { "Menu_Dugme", "Ach_Dugme", "Back", "Back_Ach", "No", "Yes", "1.Jezici", "2.Muzika",
             "Achievement", "4.About", "5.Privacy", "Exit" }.Select(k.Get).ToArray();
         dugmici.zvuk = k.Comp<AudioSource>("zvuk");
-        k.Hide("Menu_glavni", "Menu_jezici", "Exit_Meni", "Prozor", "goUvod", "goAchivment", "goTrofeji", "Back_Ach",
-            "goAch_Unlock", "goPizza_Unlock", "goBedz_unlock", "PorukaVideo", "PitalicaZvezdica", "goProzor",
-            "ima_video_text", "nema_video_text");
+        k.Hide("Menu_glavni", "Menu_jezici", "Exit_Meni", "Prozor", "goUvod", "goAchivment", "goTrofeji",
+            "goAch_Unlock", "goPizza_Unlock", "goBedz_unlock", "PorukaVideo", "PitalicaZvezdica", "ima_video_text", "nema_video_text");
         k.Hide(uvod);
         k.Finish();
     }
@@ -88,7 +88,7 @@ public static class Scenes
         // The dough's place, and where it slides when the toppings menu opens, are kept clear.
         k.Free(-4, -12, 4, -4).Free(15, -12, 23, -4);
         k.Alias("ExitRate", "Exit").Alias("IzabraniRecept", "eTabla2").Alias("Elementi", "goElementi")
-         .Alias("Meni_glavni", "goMeni_Glavni")
+         .Alias("Meni_glavni", "goMeni_Glavni").Alias("goRernaTajmer", "goTajmerRerna")
          .Own<Ukrasavanje>("goBack", "goBackStrana").Own<ZadnjiMeni>("goLancic", "goLancicZadnji")
          .Size("Recepti", 2).Size("Zvezdice", 5).Size("xDetails", 15).Size("xOk", 15);
         k.Add<Jezici>(null);
@@ -164,7 +164,7 @@ public static class Scenes
         k.Place("goMenu_Gornji", Vector3.zero);
 
         var maska = k.Add<alphaTex>("Maska");
-        k.Get("Maska").GetComponent<Renderer>().material.mainTexture = new Texture2D(256, 256) { name = "maska" };
+        k.Get("Maska").GetComponent<Renderer>().material.mainTexture = new Texture2D(1024, 1024) { name = "maska" };
         maska.alphaTexture = new Texture2D(100, 100) { name = "cetka" };
 
         k.Hold("goZakljucano", "goBack", "ExitBack", "dugmeVideo");
@@ -174,16 +174,17 @@ public static class Scenes
         k.Hide("goElementi", "ZadnjiSastojak", "Sto", "Daska", "Oklagija", "Testo", "Tanjir", "Lopata", "Rerna", "Ploca", "Premazi",
             "AnimObj", "goMeniUkrasavanje", "goMenu_Gornji", "ZutaTrakica", "RernaBtn", "RernaStop", "goTajmerRerna", "RernaDim",
             "goRate", "Details", "goMenu_Zadnji", "goZakljucano", "Maska", "RernaMrlja", "StartAgainMrlja", "goMeni",
-            "goNext", "goBack2", "goNext2");
+            "goBackStrana", "goNext", "goBack2", "goNext2");
         k.Hide(panels);
         k.Finish();
     }
 
-    /// <summary>The rating panel every game ends on: five stars, the board, Exit and the three words.</summary>
+    /// <summary>The rating panel every game ends on: five stars, the board, Exit and the three words, the stars and words hidden.</summary>
     static void RatingPanel(SceneKit k)
     {
         k.Size("ZvezdiceRate", 5);
         k.Hold("goRate", "ZvezdiceRate", "eTablaRate", "Exit", "Good", "Bad", "good_text", "bad_text", "exellent_text");
+        k.Hide("Good", "Bad", "good_text", "bad_text", "exellent_text").Hide(Numbered("ZvezdiceRate", 5));
     }
 
     static void Rating(SceneKit k)

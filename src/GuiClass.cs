@@ -113,11 +113,10 @@ public class GuiClass : MonoBehaviour
 		try{
 			_zaradjene=_zaradjene+int.Parse(s);
 		PlayerPrefs.SetInt("zaradjene", _zaradjene);
-		game_score+=int.Parse(s);
 		}catch(System.Exception){}
 		StartCoroutine(Ugasi_PorukaVideo());
-		// Recounting after the reward compares the old score against the new one. This lets a
-		// threshold crossed by a video unlock a pizza.
+		// The recount computes the new score and compares it with the old one, so a threshold
+		// crossed by a video unlocks a pizza.
 		StartCoroutine(ZvezdiceRate());
 	}
 	IEnumerator Ugasi_PorukaVideo(){
@@ -431,13 +430,11 @@ public class GuiClass : MonoBehaviour
 	void PomeriDole(){
 		Debug.Log("dole");
 		if(Kitchen.ne_klikici==false ){//dozvoljava deo animacije
-		// Lets br_ach reach 0, but the line after it raises 0 to 1 only when the start value was
-		// already below 1.
 		if(br_ach>=1){//ogranicavanje da ne zadje u pole za prikaz recepata
 			br_ach=br_ach-1;
 			AnimacijaAch (true);
 		}
-		if(br_ach<1)br_ach=1;
+		if(br_ach<0)br_ach=0;
 		}
 		
 	}

@@ -148,11 +148,11 @@ public class TouchPizza : MonoBehaviour {
         Ray ray = kamera.ScreenPointToRay(Input.mousePosition);
         if (Physics.Raycast(ray, out hit))
         {
-            // The current z is kept, so dragging moves the piece only in x and y.
-            float tmp = grabbed.position.z;
+            // The current y (the height) is kept, so dragging moves the piece in x and z.
+            float tmp = grabbed.position.y;
 
             //no floor constraint
-            grabbed.position = new Vector3(hit.point.x + offset.x, hit.point.y + offset.y, tmp);
+            grabbed.position = new Vector3(hit.point.x + offset.x, tmp, hit.point.z + offset.z);
         }
     }
 

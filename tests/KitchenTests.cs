@@ -80,16 +80,20 @@ public class KitchenTests
         g.Do("wait 0.3", "tap eTabla2", "tap Skip", "wait 1.5");
         Assert.Equal(new Vector3(5, 1, 5), g.Obj("Testo").transform.localScale);
         Assert.True(g.Shown("Ploca") && g.Shown("RernaBtn"));
+        Assert.False(g.Shown("goBackStrana"));
 
         g.Do("tap Povrce_kat", "tap goNext");
         Assert.True(g.Shown("Pizza3/14") && !g.Shown("Pizza3/12") && !g.Shown("Pizza3/25"));
-        g.Do("tap Pizza3/14", "tap " + g.At("Ploca", -30, 30));
+        g.Do("tap Pizza3/14", "tap " + g.At("Ploca", -30, -30));
         GameObject piece = g.All("pfV256").Single();
         Assert.Equal(g.Obj("Testo").transform, piece.transform.parent);
         Assert.Equal("povrce-14", piece.GetComponent<Renderer>().material.mainTexture.name);
-        float x = piece.transform.position.x;
-        g.Do("down " + g.At("Ploca", -30, 30), "move " + g.At("Ploca", 0, 30), "move " + g.At("Ploca", 20, 30), "up");
-        Assert.True(piece.transform.position.x > x + 1);
+        Vector3 at = piece.transform.position;
+        g.Do("down " + g.At("Ploca", -30, -30), "move " + g.At("Ploca", 0, 10), "move " + g.At("Ploca", 20, 40), "up");
+        Assert.True(piece.transform.position.x > at.x + 1 && piece.transform.position.z > at.z + 2);
+        Assert.Equal(at.y, piece.transform.position.y);
+        g.Do("tap " + g.At("Ploca", 20, 40));
+        Assert.Single(g.All("pfV256"));
 
         g.Do("tap goMeniBack", "tap Premazi_kat", "tap Pizza0/02");
         Assert.True(g.Shown("Premazi"));
@@ -122,6 +126,11 @@ public class KitchenTests
         Assert.True(again.Shown("StartAgainMrlja"));
         again.Do("tap StartAgainMrlja");
         Assert.Equal(2, again.Log.Count(l => l == "Scene: Kitchen"));
+
+        using var good = new Game("Kitchen");
+        Play.Bake(good);
+        Assert.True(good.Shown("goRate"));
+        Assert.False(good.Shown("goTajmerRerna"));
     }
 
     [Fact]
@@ -133,6 +142,7 @@ public class KitchenTests
         g.Do("wait 3");
         Assert.Equal(5, Enumerable.Range(0, 5).Count(i => g.Shown("ZvezdiceRate" + i)));
         Assert.True(g.Shown("exellent_text"));
+        Assert.False(g.Shown("good_text") || g.Shown("bad_text") || g.Shown("Bad"));
         Assert.Equal(5, g.Saved("zvz1"));
         Assert.Equal(5, g.Saved("zvz_tot1"));
         Assert.Equal(1, g.Saved("br_napravljenih_pica"));
@@ -174,9 +184,9 @@ public class KitchenTests
         using var g = new Game("Kitchen");
         Play.BakePerfect(g);
         var mask = (Texture2D)g.Obj("Maska").GetComponent<Renderer>().material.mainTexture;
-        Assert.Equal(1f, mask.GetPixel(128, 128).a);
-        g.Do("tap Maska");
-        Assert.Equal(0f, mask.GetPixel(128, 128).a);
+        Assert.Equal(1f, mask.GetPixel(880, 512).a);
+        g.Do("tap " + g.At("Maska", 8, 0));
+        Assert.Equal(0f, mask.GetPixel(880, 512).a);
         Assert.Equal(1f, mask.GetPixel(10, 10).a);
     }
 

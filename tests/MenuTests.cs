@@ -154,6 +154,8 @@ public class MenuTests
         Assert.True(g.Shown("PorukaVideo"));
         Assert.Equal("You earned 5 stars!", g.Text("PorukaVideo"));
         Assert.Equal("6", g.Text("sum_text_zvz"));
+        Assert.True(g.Shown("goPizza_Unlock"));
+        Assert.Equal(1, g.Saved("f_otkljucana_pizza1"));
         g.Do("send Camera OdgledanVideo five");
         Assert.Equal(6, g.Saved("zaradjene"));
     }
@@ -167,8 +169,13 @@ public class MenuTests
         g.Do("down 640 300", "move 640 360", "move 640 420", "up", "wait 2");
         Assert.Equal(2, GuiClass.br_ach);
         Assert.Equal(10f, g.Obj("goTrofeji").transform.position.z, 2);
+        g.Do("down 640 420", "move 640 360", "move 640 300", "move 640 360", "up", "wait 2");
+        Assert.Equal(1, GuiClass.br_ach);
+        Assert.Equal(3.5f, g.Obj("goTrofeji").transform.position.z, 2);
         g.Do("tap Back_Ach");
-        Assert.False(g.Shown("goTrofeji"));
+        Assert.False(g.Shown("goTrofeji") || g.Shown("Back_Ach"));
+        g.Do("tap Menu_Dugme", "tap Achievement");
+        Assert.True(g.Shown("goTrofeji") && g.Shown("Back_Ach"));
     }
 
     [Fact]
@@ -196,9 +203,9 @@ public class MenuTests
     public void ExitPromptNoReturnsYesSavesSoundAndQuits()
     {
         using var g = new Game("Osnova", Played);
-        g.Do("key Escape");
+        g.Do("tap CollKitchen", "key Escape");
         Assert.True(g.Shown("Exit_Meni"));
-        Assert.False(g.Shown("goScene"));
+        Assert.False(g.Shown("goScene") || g.Shown("Prozor"));
         g.Do("tap No");
         Assert.False(g.Shown("Exit_Meni"));
         Assert.True(g.Shown("goScene"));
