@@ -169,6 +169,7 @@ public static class Scenes
 
         k.Hold("goZakljucano", "goBack", "ExitBack", "dugmeVideo");
         k.Hold("Rerna", "goVatra", "goVarnice");
+        k.Hold("goTajmerRerna", "TajmerRerna");
         RatingPanel(k);
         k.Hold("Details", "xDetails", "xOk");
         k.Hide("goElementi", "ZadnjiSastojak", "Sto", "Daska", "Oklagija", "Testo", "Tanjir", "Lopata", "Rerna", "Ploca", "Premazi",

@@ -130,7 +130,7 @@ public class KitchenTests
         using var good = new Game("Kitchen");
         Play.Bake(good);
         Assert.True(good.Shown("goRate"));
-        Assert.False(good.Shown("goTajmerRerna"));
+        Assert.False(good.Shown("TajmerRerna"));
     }
 
     [Fact]
