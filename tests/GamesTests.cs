@@ -34,12 +34,18 @@ public class GamesTests
         Assert.Equal(0f, pages.position.x);
         g.Do("tap btnMoveRight");
         Assert.Equal(-2048f, pages.position.x);
+        for (int s = 0; s < 60 && coupon_GameTimer.SpojenoKupona < 16; s++)
+        {
+            foreach (GameObject next in Play.Items().Where(i => coupon_GameTimer.SpojenoKupona < 16 && i != other && GameObject.Find("c" + i.name)))
+                Play.DragCoupon(g, next);
+            g.Do("wait 1");
+        }
         g.Do("wait 60");
         Assert.True(coupon_GameTimer.PropustenoKupona > 0);
         Assert.True(g.Shown("goRate"));
-        Assert.True(g.Shown("ZvezdiceRate0") && !g.Shown("ZvezdiceRate1"));
-        Assert.Equal(1, g.Saved("br_osvojenih_kupona"));
-        Assert.Equal(1, g.Saved("Igra2"));
+        Assert.True(g.Shown("ZvezdiceRate4") && g.Shown("exellent_text"));
+        Assert.Equal(16, g.Saved("br_osvojenih_kupona"));
+        Assert.Equal(5, g.Saved("Igra2"));
 
         GameObject late = GameObject.FindGameObjectsWithTag("kupon").First();
         Vector3 was = late.transform.position;
@@ -80,14 +86,17 @@ public class GamesTests
         Assert.Single(GameObject.FindGameObjectsWithTag("Tacka"), d => d.name == "Point1");
         Assert.NotEqual(first, g.Obj("zavrsnaSlika").GetComponent<Renderer>().material.mainTexture.name);
 
-        g.Do("tap Point1", "tap Point2", "wait 45");
-        Assert.Empty(GameObject.FindGameObjectsWithTag("Tacka"));
-        Assert.Empty(g.All("linija"));
-        g.Do("wait 4");
+        for (int picture = 1; picture < 13; picture++)
+        {
+            Play.PlayPicture(g);
+            g.Do("wait 1");
+        }
+        Assert.Equal(13, g.Obj("Igra").GetComponent<GameTimer>().SpojeneSlike);
+        g.Do("wait 45");
         Assert.True(g.Shown("goRate"));
-        Assert.True(g.Shown("ZvezdiceRate0") && !g.Shown("ZvezdiceRate1"));
-        Assert.Equal(1, g.Saved("br_otkrivenih_sastojaka"));
-        Assert.Equal(1, g.Saved("Igra1"));
+        Assert.True(g.Shown("ZvezdiceRate4") && g.Shown("exellent_text"));
+        Assert.Equal(13, g.Saved("br_otkrivenih_sastojaka"));
+        Assert.Equal(5, g.Saved("Igra1"));
         g.Do("tap Exit", "wait 1.5", "tap 1.Share", "wait 0.5", "tap 4.PlayAgain");
         Assert.True(File.Exists(Path.Combine(g.Data, "PizzaMaker", "CPhoto1.png")));
         Assert.Equal(2, g.Log.Count(l => l == "Scene: ConnectDots"));

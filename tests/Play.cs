@@ -34,7 +34,8 @@ public static class Play
     public static GameObject DragCoupon(Game g, GameObject item, string to = null)
     {
         GameObject coupon = g.Obj("c" + item.name);
-        if (Camera.main.WorldToScreenPoint(coupon.transform.position).x > Screen.width) g.Do("tap btnMoveRight");
+        for (int i = 0; i < 2 && Camera.main.WorldToScreenPoint(coupon.transform.position).x > Screen.width; i++) g.Do("tap btnMoveRight");
+        for (int i = 0; i < 2 && Camera.main.WorldToScreenPoint(coupon.transform.position).x < 0; i++) g.Do("tap btnMoveLeft");
         g.Do("down c" + item.name, "move " + (to ?? g.At(item.name)), "up");
         return coupon;
     }

@@ -175,12 +175,12 @@ public class RulesTests
     }
 
     [Fact]
-    public void OutlinesCloseOnlyWhereThePictureSaysSo()
+    public void OutlinesCloseOnlyWhereThePictureSaysSoAndTimeUpClearsThem()
     {
         using var g = new Game("ConnectDots");
         g.Do("wait 4.2");
         var seen = new System.Collections.Generic.HashSet<bool>();
-        for (int picture = 0; picture < 6 && GameObject.FindGameObjectsWithTag("Tacka").Length > 0; picture++)
+        for (int picture = 0; picture < 13 && seen.Count < 2; picture++)
         {
             int dots = GameObject.FindGameObjectsWithTag("Tacka").Length;
             bool closed = g.Obj("Igra").GetComponent<LineStretch>().bZatvorenaLinija;
@@ -189,8 +189,9 @@ public class RulesTests
             g.Do("wait 1");
         }
         Assert.Equal(2, seen.Count);
-        Assert.Equal(6, g.Obj("Igra").GetComponent<GameTimer>().SpojeneSlike);
-        Assert.True(g.Said("FINISH GAME!!!"));
+        g.Do("tap Point1", "tap Point2", "wait 45");
+        Assert.Empty(GameObject.FindGameObjectsWithTag("Tacka"));
+        Assert.Empty(g.All("linija"));
     }
 
     [Fact]
