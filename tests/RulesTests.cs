@@ -35,24 +35,21 @@ public class RulesTests
     [Fact]
     public void CouponAndDotsRatingsStepAtTheirTopThresholds()
     {
-        foreach (var (cashed, stars) in new[] { (15, 4), (16, 5) })
+        // One below the top: the coupon and dots job tests reach 16 and 13 and get 5 stars.
+        using (var g = new Game("pizza coupon"))
         {
-            using var g = new Game("pizza coupon");
             g.Do("wait 5");
-            coupon_GameTimer.SpojenoKupona = cashed;
+            coupon_GameTimer.SpojenoKupona = 15;
             g.Do("wait 66");
-            Assert.Equal(stars, Stars(g));
-            Assert.Equal(stars == 5, g.Shown("exellent_text"));
+            Assert.Equal(4, Stars(g));
+            Assert.False(g.Shown("exellent_text"));
         }
-        foreach (var (done, stars) in new[] { (12, 4), (13, 5) })
-        {
-            using var g = new Game("ConnectDots");
-            g.Do("wait 5");
-            g.Obj("Igra").GetComponent<GameTimer>().SpojeneSlike = done;
-            g.Do("wait 51");
-            Assert.Equal(stars, Stars(g));
-            Assert.Equal(stars, g.Saved("Igra1"));
-        }
+        using var dots = new Game("ConnectDots");
+        dots.Do("wait 5");
+        dots.Obj("Igra").GetComponent<GameTimer>().SpojeneSlike = 12;
+        dots.Do("wait 51");
+        Assert.Equal(4, Stars(dots));
+        Assert.Equal(4, dots.Saved("Igra1"));
     }
 
     [Fact]
