@@ -17,6 +17,7 @@ public class FirstClass : MonoBehaviour{
 	public static  bool kuhinja,shop,academy,ucitana_igra = true;
 	
 	bool menjaj_slike,menjaj_usta;
+	int krug_slika;
 	
 	public GameObject goUvod,prva_slika,druga_slika,treca_slika,hiljadu_zvezdica;
 	public GameObject text1,text2,text3,text4,text5;
@@ -320,17 +321,18 @@ public class FirstClass : MonoBehaviour{
 			
 			case 1://Pica
 				menjaj_slike = true;
+				int moj_krug = ++krug_slika;
 				texture = Resources.Load("Instrukcije/Pizza/1") as Texture;
 				Instrukcije.GetComponent<Renderer>().material.mainTexture = texture;
 				// The loop keeps swapping between Pizza/1 and Pizza/2 every 2 seconds until
-				// another tap clears menjaj_slike.
-				while(menjaj_slike){
+				// another tap clears menjaj_slike or starts a newer loop.
+				while(menjaj_slike && moj_krug == krug_slika){
 					
 				for(int i = 1; i < 3; i++){
 					texture = Resources.Load("Instrukcije/Pizza/" + i) as Texture;
 					// Checked again after each wait so a tap on shop or academy does not overwrite
 					// the new picture with a Pizza frame.
-					if(menjaj_slike){
+					if(menjaj_slike && moj_krug == krug_slika){
 						Instrukcije.GetComponent<Renderer>().material.mainTexture = texture;
 						yield return new WaitForSeconds(2f);
 						}

@@ -45,11 +45,11 @@ public class GameTimer : MonoBehaviour {
 	#region Google Analytics
 	/// <summary>
 	/// Sends an analytics event through the Android activity's "Dogadjaj" method. It is skipped in
-	/// the editor, where there is no Android activity.
+	/// the editor, where there is no Android activity. It is sent before the first wait, so a scene
+	/// load in the same frame does not stop it.
 	/// </summary>
 	static IEnumerator Dogadjaj(string dog, string dog2)
 	{
-	    yield return new WaitForSeconds(0.01f);
 		if(!Application.isEditor)
 		{
 		  using(AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
@@ -60,6 +60,7 @@ public class GameTimer : MonoBehaviour {
 		   }
 	   }
 		}
+	    yield return new WaitForSeconds(0.01f);
 	}
 //-------------------------------------------------------Call for admob ingame interstitial-----------------------------------
 	IEnumerator PozoviCB(string s) {
@@ -504,7 +505,7 @@ public class GameTimer : MonoBehaviour {
 			}		
 			imefajla = Application.persistentDataPath+putanjaf+ime+red_broj+".png";			
 			File.WriteAllBytes(Application.persistentDataPath+putanjaf+ime+red_broj+".png", bytes); 			
-			Debug.Log(Application.persistentDataPath+putanjaf+ime+".png");
+			Debug.Log(Application.persistentDataPath+putanjaf+ime+red_broj+".png");
 			
 			
 			#region Call java static method from C#

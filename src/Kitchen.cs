@@ -992,9 +992,9 @@ public class Kitchen : MonoBehaviour {
                         }
                     }
                 }
-                // The best score is stored per recipe. A missing key reads as 1, so a first score
-                // of 1 is not written.
-                int zvz = PlayerPrefs.GetInt("zvz" + (br_recepata + 1), 1);
+                // The best score is stored per recipe. A missing key reads as 0, as on the card, so
+                // a first score of 1 is written too.
+                int zvz = PlayerPrefs.GetInt("zvz" + (br_recepata + 1), 0);
                 // Star formula: start from 5, subtract the recipe/match gap (capped at 5),
                 // subtract the number of extra unmatched placements, then add 1, with a floor of
                 // 1. Example: recipe of 5, 6 placed, 4 matched: |5-4| = 1, 5-1 = 4, 4-(6-4)+1 = 3
@@ -1500,7 +1500,8 @@ public class Kitchen : MonoBehaviour {
 
 
                         // Unlocked recipes open on press. Locked ones are handled on release
-                        // below, so one click never triggers both.
+                        // below, unless that release ends a swipe that has started a slide, so
+                        // one click never triggers both.
                         if (hit.transform == IzabraniRecept.transform && !Katanac.active)
                         {
                             Debug.Log("Recept" + br_recepata);
@@ -1527,7 +1528,7 @@ public class Kitchen : MonoBehaviour {
                     RaycastHit hit1;
                     if (Physics.Raycast(ray1, out hit1))
                     {
-                        if (hit1.transform == IzabraniRecept.transform && Katanac.active)
+                        if (hit1.transform == IzabraniRecept.transform && Katanac.active && !ne_klikici)
                         {
                             Debug.Log("ne radi nista-zakljucano");
                             f_slider = false;

@@ -136,15 +136,14 @@ public class Sina_Cinija : MonoBehaviour
                	if (hit.transform == Elementi[1].transform){
                		Debug.Log("Cinija Stanje"+Stanje);
                		
-               		// Pokrenuto is not checked here, so repeated taps before state 5 restart the
-               		// animation and raise TrenutnaA each time.
+               		// Pokrenuto is not checked here, so a tap before state 5 restarts the animation.
+               		// The state-4 block above counts the bowl.
                		if(Stanje < 5)
                		{
                 		Elementi[1].GetComponent<Animation>().Play("CinijaSaPolice");
                 		Pokrenuto = true;
                 		StartCoroutine(WaitForAnimation(Elementi[1].GetComponent<Animation>()["CinijaSaPolice"].length));
                 		Stanje = 4;
-                		Kitchen.TrenutnaA++;
 					}
 				}
 			}

@@ -275,32 +275,32 @@ public class Ukrasavanje : MonoBehaviour {
 						// to use.
 						TouchPizza.IzabraniMeni = i;
 						SelectMeniBr(i, true);
-						if (Meni_glavni[0])
+						if (i == 0)
 						{
 							Debug.Log("0premazi0");
 							StartCoroutine(Sacekaj());	
 						}
-						if (Meni_glavni[1])
+						if (i == 1)
 						{
 							Debug.Log ("0sir0");
 							StartCoroutine(Sacekaj1());	
 						}
-						if (Meni_glavni[2])
+						if (i == 2)
 						{
 							Debug.Log ("0meso0");
 							StartCoroutine(Sacekaj2());	
 						}
-						if (Meni_glavni[3])
+						if (i == 3)
 						{
 							Debug.Log("0povrce0");
 							StartCoroutine(Sacekaj3());	
 						}
-						if (Meni_glavni[4])
+						if (i == 4)
 						{
 							Debug.Log("0zacini0");
 							StartCoroutine(Sacekaj4());	
 						}
-						if (Meni_glavni[5])
+						if (i == 5)
 						{
 							StartCoroutine(Sacekaj5());	
 						}
@@ -549,6 +549,11 @@ public class Ukrasavanje : MonoBehaviour {
 	{
 		Debug.Log ("Ukrasavanje Otvori Meni");
 		ZutaTrakica.SetActive (false);
+		goMeni.SetActive (false);
+		Meni_glavni [0].transform.parent.gameObject.SetActive (true);
+		for (int i = 0; i < 6; i++) {
+			Pizza[i].transform.gameObject.SetActive (false);
+		}
 		f_goBack_glavna ();
 		start_poz = animMeniUkrasavanje.transform.position;
 		iTween.MoveTo(animMeniUkrasavanje, iTween.Hash("position", new Vector3(1,9f,0), "time", 1, "loopType", "none", "delay", 0, "easeType","spring"));
@@ -557,12 +562,13 @@ public class Ukrasavanje : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Waits 0.5 s into the 1 s closing tween before showing the hint. The pingPong scale then
-	/// keeps looping until the object is deactivated.
+	/// Waits 0.5 s into the 1 s closing tween before showing the hint, unless the menu has opened
+	/// again meanwhile. The pingPong scale then keeps looping until the object is deactivated.
 	/// </summary>
 	IEnumerator AnimacijaZutaTrakica()
 	{
 		yield return new WaitForSeconds (0.5f);
+		if (Kitchen.close_menu) yield break;
 		ZutaTrakica.SetActive (true);
 		yield return new WaitForSeconds (0.1f);
 		iTween.ScaleTo(ZutaTrakica, iTween.Hash("x", 1.7f,"y",1f, "z", 1.37f, "time", 1, "loopType", "pingPong", "easetype", "spring"));

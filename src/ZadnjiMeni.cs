@@ -31,7 +31,6 @@ public class ZadnjiMeni : MonoBehaviour
 	// -- Poziva Android aktivnost
  	private static IEnumerator Dogadjaj (string dog, string dog2)
 	{		
-		yield return new WaitForSeconds (0.01f);
 		if(!Application.isEditor)
 		{
 			using (AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass ("com.unity3d.player.UnityPlayer"))
@@ -42,6 +41,7 @@ public class ZadnjiMeni : MonoBehaviour
 				}
 			}
 		}
+		yield return new WaitForSeconds (0.01f);
 	}
 
 	void Start()
@@ -390,7 +390,7 @@ public class ZadnjiMeni : MonoBehaviour
 			imefajla = Application.persistentDataPath + putanjaf + ime +  red_broj.ToString() + ".png";
 			File.WriteAllBytes(Application.persistentDataPath + putanjaf +  ime +  red_broj.ToString() + ".png", bytes);
 			
-			Debug.Log(Application.persistentDataPath + putanjaf + ime + ".png");
+			Debug.Log(Application.persistentDataPath + putanjaf + ime + red_broj.ToString() + ".png");
 		
 		if(!Application.isEditor)
 		{

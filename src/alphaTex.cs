@@ -31,16 +31,19 @@ public class alphaTex : MonoBehaviour {
 				texture = (Texture2D)this.GetComponent<Renderer>().material.mainTexture;
 				Color[] textCol; 
 				// The 50-pixel offset centres the patch on the touch only when the brush is 100 by
-				// 100; the region must also stay inside the texture.
-				textCol = texture.GetPixels((int) (pixelUV.x * texture.width) - 50, (int) (pixelUV.y * texture.height) - 50, alphaTexture.width, alphaTexture.height);
+				// 100. Near an edge the patch and the brush are cut to the part inside the texture.
+				int x = (int) (pixelUV.x * texture.width) - 50, y = (int) (pixelUV.y * texture.height) - 50;
+				int x0 = Mathf.Max(x, 0), y0 = Mathf.Max(y, 0);
+				int w = Mathf.Min(x + alphaTexture.width, texture.width) - x0, h = Mathf.Min(y + alphaTexture.height, texture.height) - y0;
+				textCol = texture.GetPixels(x0, y0, w, h);
 				Color[] alphaCol;
-				alphaCol = alphaTexture.GetPixels(0, 0, alphaTexture.width, alphaTexture.height);
+				alphaCol = alphaTexture.GetPixels(x0 - x, y0 - y, w, h);
 				for(int i=0;i<alphaCol.Length;i++)
 				{
 					if(textCol[i].a>=1.0f-alphaCol[i].grayscale)
 					textCol[i].a = 1.0f - alphaCol[i].grayscale;
 				}
-				texture.SetPixels((int) (pixelUV.x * texture.width) - 50, (int) (pixelUV.y * texture.height) - 50, alphaTexture.width, alphaTexture.height, textCol);
+				texture.SetPixels(x0, y0, w, h, textCol);
 				texture.Apply();
 				this.GetComponent<Renderer>().material.mainTexture = texture;
 			}

@@ -45,13 +45,11 @@ public class coupon_GameTimer : MonoBehaviour
 	bool buttonExit = false;
 	
 	/// <summary>
-	/// Runs after a short delay so the caller is not blocked; in the editor it only waits, and the
-	/// Java activity call happens only on a device.
+	/// Calls before its short wait, so a scene load in the same frame does not stop it; in the editor
+	/// it only waits, and the Java activity call happens only on a device.
 	/// </summary>
 	private static IEnumerator Dogadjaj(string dog, string dog2)
 	{
-		yield return new WaitForSeconds(0.01f);
-		
   		if (!Application.isEditor) 
 		{
 			using (AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
@@ -62,6 +60,8 @@ public class coupon_GameTimer : MonoBehaviour
 				}	
 			}
 		}
+		
+		yield return new WaitForSeconds(0.01f);
 	}
 	
 	private IEnumerator PozoviCB(string s)
@@ -155,7 +155,7 @@ public class coupon_GameTimer : MonoBehaviour
 
 		// Half the button's size plus 2 pixels from the right and bottom edges puts the button's
 		// centre there, so the whole button stays on screen.
-		Vector3 tmpp = new Vector3 (Screen.width - (rekt1.width/2)-2, Screen.height - (rekt1.height/2)-2, 1f); // za dno desno
+		Vector3 tmpp = new Vector3 (Screen.width - (rekt1.width/2)-2, (rekt1.height/2)+2, 1f); // za dno desno
 		Vector3 posx;
 		posx = kamera.ScreenToWorldPoint (tmpp);
 		// Keeps the original depth so the button does not move in front of or behind other
@@ -229,6 +229,9 @@ public class coupon_GameTimer : MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 			goMenu_Zadnji.SetActive(true);
 			iTween.MoveTo(goMenu_Zadnji, iTween.Hash("position", new Vector3(1031f,485f,-7f), "time", 1, "loopType", "none", "delay", 0,"easeType","spring"));
+			// The menu is in view now, so the first chain tap slides it out.
+			close_zadnji = true;
+			f_close_zadnji = close_zadnji;
 		}
 		buttonExit = false;
 	}
@@ -477,7 +480,7 @@ public class coupon_GameTimer : MonoBehaviour
 		imefajla = Application.persistentDataPath+putanjaf+ime+red_broj.ToString()+".png";
 		
 		File.WriteAllBytes(Application.persistentDataPath+putanjaf+ime+red_broj.ToString()+".png", bytes);
-		Debug.Log(Application.persistentDataPath+putanjaf+ime+".png");
+		Debug.Log(Application.persistentDataPath+putanjaf+ime+red_broj.ToString()+".png");
 		
 		if (!Application.isEditor) 
 		{

@@ -124,6 +124,8 @@ namespace UnityEngine
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
         public static float Min(float a, float b) => Math.Min(a, b);
         public static float Max(float a, float b) => Math.Max(a, b);
+        public static int Min(int a, int b) => Math.Min(a, b);
+        public static int Max(int a, int b) => Math.Max(a, b);
         public static float Clamp01(float f) => Math.Max(0f, Math.Min(1f, f));
         public const float Rad2Deg = 57.29578f;
     }

@@ -14,6 +14,8 @@ public class GamesTests
     {
         using var g = new Game("pizza coupon");
         Assert.Equal("3", g.Text("TM_COUNT_DOWN"));
+        Vector3 button = Camera.main.WorldToScreenPoint(g.Obj("btnHome").transform.position);
+        Assert.True(button.x > Screen.width - 20 && button.y < 20);
         g.Do("wait 8");
         GameObject item = Play.Items()[0];
         GameObject coupon = Play.DragCoupon(g, item);

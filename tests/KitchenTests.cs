@@ -48,6 +48,8 @@ public class KitchenTests
     {
         using var g = new Game("Kitchen");
         Play.MakeDough(g);
+        // The step count starts at 1; the bowl and each of the five ingredients that finished pouring count once.
+        Assert.Equal(7, Kitchen.TrenutnaA);
         Assert.False(g.Shown("ZadnjiSastojak"));
         g.Do("tap Sina_Mikser", "tap Sina_Mikser", "wait 2");
         Assert.Equal(7, Kitchen.DeloviUCiniji);
@@ -188,6 +190,8 @@ public class KitchenTests
         g.Do("tap " + g.At("Maska", 8, 0));
         Assert.Equal(0f, mask.GetPixel(880, 512).a);
         Assert.Equal(1f, mask.GetPixel(10, 10).a);
+        g.Do("tap " + g.At("Maska", -10.5f, -10.5f));
+        Assert.Equal(0f, mask.GetPixel(0, 0).a);
     }
 
     [Fact]
