@@ -45,8 +45,8 @@ public class GameTimer : MonoBehaviour {
 	#region Google Analytics
 	/// <summary>
 	/// Sends an analytics event through the Android activity's "Dogadjaj" method. It is skipped in
-	/// the editor, where there is no Android activity. It is sent before the first wait, so a scene
-	/// load in the same frame does not stop it.
+	/// the editor, where there is no Android activity. It is sent at once, so a scene load in the
+	/// same frame does not stop it.
 	/// </summary>
 	static IEnumerator Dogadjaj(string dog, string dog2)
 	{
@@ -60,7 +60,7 @@ public class GameTimer : MonoBehaviour {
 		   }
 	   }
 		}
-	    yield return new WaitForSeconds(0.01f);
+	    yield break;
 	}
 //-------------------------------------------------------Call for admob ingame interstitial-----------------------------------
 	IEnumerator PozoviCB(string s) {

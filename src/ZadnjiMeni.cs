@@ -41,7 +41,7 @@ public class ZadnjiMeni : MonoBehaviour
 				}
 			}
 		}
-		yield return new WaitForSeconds (0.01f);
+		yield break;
 	}
 
 	void Start()

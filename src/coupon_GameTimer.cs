@@ -45,8 +45,8 @@ public class coupon_GameTimer : MonoBehaviour
 	bool buttonExit = false;
 	
 	/// <summary>
-	/// Calls before its short wait, so a scene load in the same frame does not stop it; in the editor
-	/// it only waits, and the Java activity call happens only on a device.
+	/// Calls at once, so a scene load in the same frame does not stop it; in the editor it does
+	/// nothing, and the Java activity call happens only on a device.
 	/// </summary>
 	private static IEnumerator Dogadjaj(string dog, string dog2)
 	{
@@ -61,7 +61,7 @@ public class coupon_GameTimer : MonoBehaviour
 			}
 		}
 		
-		yield return new WaitForSeconds(0.01f);
+		yield break;
 	}
 	
 	private IEnumerator PozoviCB(string s)
