@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 
 /// <summary>
 /// Swipeable showcase of max_games entries. Three boards show the previous, current and next entry,
@@ -30,8 +29,6 @@ public class MoreGames : MonoBehaviour
     private bool ne_klikici = false;
     private Vector2 prethodnoM;
     
-
-    private static Dictionary<string, int> eH;
 
     public void PozoviPozoviADC()
     {

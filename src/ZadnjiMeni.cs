@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 using System.IO;
 
 /// <summary>
@@ -24,7 +23,6 @@ public class ZadnjiMeni : MonoBehaviour
 	public bool f_close_zadnji; 
 	public GameObject goLancic, goMenu_Zadnji, Svetlo;
 	
-	static Dictionary<string, int> ek;
 	string imefajla = string.Empty, putanjaf = string.Empty;	
 
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 using System.IO;
    
 public class coupon_GameTimer : MonoBehaviour
@@ -37,8 +36,6 @@ public class coupon_GameTimer : MonoBehaviour
 	public static bool close_zadnji = false;
 	public static int PropustenoKupona;
 	public static int SpojenoKupona;
-	
-	static Dictionary<string,int> ej;
 	
 	private string putanjaf = string.Empty;
 	private string imefajla = string.Empty;
