@@ -249,8 +249,7 @@ public class GameTimer : MonoBehaviour {
 	IEnumerator Odbrojavanje()
 		{
 		
-		float time1 = 0;
-		time1 = 1f;
+		float time1 = 1f;
 		
 		TM_TIME.GetComponent<Renderer>().enabled = false;
 		TM_COUNT_DOWN.GetComponent<Renderer>().enabled = true;

@@ -186,9 +186,6 @@ public class GuiClass : MonoBehaviour
 		br_ach=0;
 		f_slider=true;
 		f_slider2=true;
-		// This declares a local that hides the field and is discarded, so the field keeps its
-		// default.
-		Vector2 prethodnoM=new Vector2(0f,0f);
 		//video
 		StartCoroutine(TestADCV4VC ());
 		// Waits a second so the availability check started just above can update
@@ -363,9 +360,8 @@ public class GuiClass : MonoBehaviour
 		
 		//ovde ide skor trenutna 
 		
-		int _zvz=PlayerPrefs.GetInt("zvz"+(Kitchen.br_recepata+1));//zvezdice za ovaj recept,a rec_br pocinje od 0
-		int _Igra1=PlayerPrefs.GetInt("Igra1", 0);//zvezdice za ovaj recept,a rec_br pocinje od 0
-		int _Igra2=PlayerPrefs.GetInt("Igra2", 0);//zvezdice za ovaj recept,a rec_br pocinje od 0
+		int _Igra1=PlayerPrefs.GetInt("Igra1", 0);
+		int _Igra2=PlayerPrefs.GetInt("Igra2", 0);
 		int _zaradjene=PlayerPrefs.GetInt("zaradjene", 0);
 
         int pom_sum_zvz = Jezici.SumZvezdice_tot();

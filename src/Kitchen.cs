@@ -81,7 +81,6 @@ public class Kitchen : MonoBehaviour {
     int br_promena = 0;
     bool uzeta_oklagija, kliknuta_oklagija;
     float ticker = 0;
-    float tmp;
     
     /***************/
     
@@ -227,8 +226,6 @@ public class Kitchen : MonoBehaviour {
         IscrtajRecepte();
         ne_klikici = false;
         
-        Vector2 rrr = new Vector2(0,0);
-        
         /**Rerna,timer**/
         timStart = false;
         zadnjeVreme = 0;
@@ -286,7 +283,6 @@ public class Kitchen : MonoBehaviour {
                                                               Home_Dugme.transform.GetComponent<Renderer>().bounds.max.y, 0));
         Vector3 minOS = kamera.WorldToScreenPoint(new Vector3(Home_Dugme.transform.GetComponent<Renderer>().bounds.max.x,
                                                               Home_Dugme.transform.GetComponent<Renderer>().bounds.min.y, 0));
-        ;
         
         // Screen y grows upward, so maxOS.y - minOS.y is the height of the button in pixels.
         Rect dugmetOS = new Rect(maxOS.x, (Screen.height - maxOS.y), minOS.x - maxOS.x, maxOS.y - minOS.y);
@@ -310,7 +306,6 @@ public class Kitchen : MonoBehaviour {
                                                               goBack.transform.GetComponent<Renderer>().bounds.max.y, 0));
         Vector3 minOS = kamera.WorldToScreenPoint(new Vector3(goBack.transform.GetComponent<Renderer>().bounds.max.x,
                                                               goBack.transform.GetComponent<Renderer>().bounds.min.y, 0));
-        ;
 
         Rect dugmetOS = new Rect(maxOS.x, (Screen.height - maxOS.y), minOS.x - maxOS.x, maxOS.y - minOS.y);
 
@@ -486,7 +481,6 @@ public class Kitchen : MonoBehaviour {
                                                                    RernaBtn.transform.GetComponent<Renderer>().bounds.max.y, 0));
         Vector3 RernaminOS = kamera.WorldToScreenPoint(new Vector3(RernaBtn.transform.GetComponent<Renderer>().bounds.max.x,
                                                                    RernaBtn.transform.GetComponent<Renderer>().bounds.min.y, 0));
-        ;
 
         Rect rernadugmetOS = new Rect(RernamaxOS.x, (Screen.height - RernamaxOS.y), RernaminOS.x - RernamaxOS.x, RernamaxOS.y - RernaminOS.y);
         // Places the oven button at the bottom-right corner, the same way as CrtajHome.
@@ -513,7 +507,7 @@ public class Kitchen : MonoBehaviour {
         
         rernaprediNOVO1.y = goMeniUkrasavanje.transform.position.y;
         
-        goMeniUkrasavanje.transform.position = new Vector3(rernaprediNOVO1.x, rernaprediNOVO1.y, rernaprediNOVO1.z);;
+        goMeniUkrasavanje.transform.position = new Vector3(rernaprediNOVO1.x, rernaprediNOVO1.y, rernaprediNOVO1.z);
         
         goMeniUkrasavanje.SetActive(true);
         
@@ -1288,8 +1282,6 @@ public class Kitchen : MonoBehaviour {
 
                         }
                         
-                        float ta = timTr / timEnd;
-
                         //--prikaz teksta koliko je preostalo uz tajmer
                         int minuti = preostalo / 60;
                         // Formats as mm:ss. For example, 9 s becomes "00:09".

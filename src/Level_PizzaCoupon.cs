@@ -177,7 +177,7 @@ public class Level_PizzaCoupon : MonoBehaviour
 		for ( int i = 0; i < 40; i++ )
 		{   
 			int a = Mathf.FloorToInt(UnityEngine.Random.Range(0,lenght));
-			int b = Mathf.FloorToInt(UnityEngine.Random.Range(0,lenght));;           
+			int b = Mathf.FloorToInt(UnityEngine.Random.Range(0,lenght));           
 			UnityEngine.Object tempGO = textures[a]; 
 			textures[a] = textures[b];
 			textures[b] = tempGO;

@@ -142,7 +142,7 @@ public class coupon_GameTimer : MonoBehaviour
 	private void CrtajHome()
 	{
 		Vector3 wanted1, wanted2;
-        Rect rekt1, rekt2;
+        Rect rekt1;
            
         wanted1 = kamera.WorldToScreenPoint (new Vector3 (Home_Dugme.transform.GetComponent<Renderer>().bounds.min.x, Home_Dugme.transform.GetComponent<Renderer> ().bounds.max.y, 0));
         wanted2 = kamera.WorldToScreenPoint (new Vector3 (Home_Dugme.transform.GetComponent<Renderer>().bounds.max.x, Home_Dugme.transform.GetComponent<Renderer> ().bounds.min.y, 0));
