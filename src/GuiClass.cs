@@ -622,12 +622,12 @@ public class GuiClass : MonoBehaviour
 		if(f_slider==true){//da je samo u ach meniju
 				if (Input.GetMouseButtonDown(0))
 					{
-					prethodnoM=(Vector2)Input.mousePosition;
+					prethodnoM=Input.mousePosition;
 					}
 
 					if(Input.GetMouseButton(0))
 					{
-					Vector2 trenutnoM=(Vector2)Input.mousePosition;
+					Vector2 trenutnoM=Input.mousePosition;
 					// A vertical drag of more than 10 px in a frame steps the strip. The reference
 					// point only moves when f_slider2 is true, so smaller drags add up until they
 					// pass the threshold.

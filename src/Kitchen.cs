@@ -904,7 +904,7 @@ public class Kitchen : MonoBehaviour {
             // left on screen over the oven.
             if (close_menu)
             {
-                ((GameObject)goMeniUkrasavanje.transform.GetChild(0).gameObject).SendMessage("ZatvoriMeni");
+                goMeniUkrasavanje.transform.GetChild(0).gameObject.SendMessage("ZatvoriMeni");
             }
 			if(close_gornji){
 				Skripta.SendMessage("ZatvoriGornjiMeni");

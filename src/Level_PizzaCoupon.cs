@@ -193,7 +193,7 @@ public class Level_PizzaCoupon : MonoBehaviour
 		
 		int couponOnSinglePage = 10;
 		// Ten coupons per page, rounded up: 23 textures give 3 pages.
-		pages = Mathf.CeilToInt((float)textures.Length/(float)couponOnSinglePage);
+		pages = Mathf.CeilToInt((float)textures.Length/couponOnSinglePage);
 		int br = 0;
 		Pages = new GameObject[pages];
 		for(int i = 0; i < pages; i++)

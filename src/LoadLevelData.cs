@@ -88,7 +88,7 @@ public class LoadLevelData : MonoBehaviour
                 DrawLine.zadatiCrtez[brojac] = obj1;
                 // Only "da", in any case and with surrounding spaces ignored, closes the outline.
                 // Any other text leaves it open.
-                DrawLine.bZatvorenaLinija = myData.ListaSlika[_brSlike].zatvorena.ToLower().Trim() == "da" ? true : false; ;
+                DrawLine.bZatvorenaLinija = myData.ListaSlika[_brSlike].zatvorena.ToLower().Trim() == "da";
                 DrawLine.StartPic();
                 brojac++;
             }
@@ -117,7 +117,7 @@ public class LoadLevelData : MonoBehaviour
     {
         UTF8Encoding encoding = new UTF8Encoding();
         string constructedString = encoding.GetString(characters);
-        return (constructedString);
+        return constructedString;
     }
 
     byte[] StringToUTF8ByteArray(string pXmlString)

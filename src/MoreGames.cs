@@ -45,7 +45,7 @@ public class MoreGames : MonoBehaviour
         {
             Adtools_3.showInterstitial();
         }
-        yield return (null);
+        yield return null;
     }
 
     public void PozoviPozoviADC_samojednom()
@@ -60,7 +60,7 @@ public class MoreGames : MonoBehaviour
         {
             Adtools_3.showInterstitial();
         }
-        yield return (null);
+        yield return null;
     }
  
     

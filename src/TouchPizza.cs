@@ -173,7 +173,7 @@ public class TouchPizza : MonoBehaviour {
         AnimObj.transform.localScale = new Vector3(0.2f, 1f, 0.2f);
         // The scale target equals the scale set just above, so only the spring easing shows while
         // the fade runs over 0.4 s.
-        iTween.ScaleTo(AnimObj, iTween.Hash("x", 0.2f, "y", 1f, "z", 0.2f, "time", (double)0.4, "easetype", "spring"));
+        iTween.ScaleTo(AnimObj, iTween.Hash("x", 0.2f, "y", 1f, "z", 0.2f, "time", 0.4, "easetype", "spring"));
         iTween.FadeTo(AnimObj, iTween.Hash("alpha", 0, "time", 0.4f));
         // The 0.5 s wait outlasts the 0.4 s tweens, so hiding the object and restoring alpha to 1
         // happen after they finish. The next run then starts fully visible.
@@ -221,7 +221,7 @@ public class TouchPizza : MonoBehaviour {
 					// what lets UpdateHoldDrag run on later frames.
 					for( int ctmp=0; ctmp<UnduTouch.Count; ctmp++)
 					{
-						tmpObj = ((GameObject)UnduTouch[ctmp]);
+						tmpObj = (GameObject)UnduTouch[ctmp];
 						mats = tmpObj.GetComponent<Renderer>().materials;
 						
 						if(tmpObj.transform == hit.transform)

@@ -348,8 +348,8 @@ public class coupon_GameTimer : MonoBehaviour
 		Debug.Log("Ukupno Promaseno:"+PropustenoKupona);
 		
 		// Igra2 adds up the stars earned over every round played.
-		int ztmp = UnityEngine.PlayerPrefs.GetInt("Igra2",0);
-        UnityEngine.PlayerPrefs.SetInt("Igra2",itmp+ztmp);
+		int ztmp = PlayerPrefs.GetInt("Igra2",0);
+        PlayerPrefs.SetInt("Igra2",itmp+ztmp);
     }
 	
 	/// <summary>
