@@ -24,9 +24,9 @@ public class Loading : MonoBehaviour
         StartCoroutine(LoadALevel("Kitchen"));
     }
 
-    IEnumerator LoadALevel(string Kitchen)
+    IEnumerator LoadALevel(string scena)
     {
-        async = Application.LoadLevelAsync(Kitchen);
+        async = Application.LoadLevelAsync(scena);
         yield return async;
     }
 

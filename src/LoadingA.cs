@@ -2,8 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Loading screen for the "ConnectDots" scene; the parameter name does not match the scene it
-/// receives, and only the string passed in Start decides what loads.
+/// Loading screen for the "ConnectDots" scene with a width-dependent progress bar.
 /// </summary>
 public class LoadingA : MonoBehaviour {
 
@@ -23,9 +22,9 @@ public class LoadingA : MonoBehaviour {
         StartCoroutine(LoadALevel("ConnectDots"));
 	}
 
-    IEnumerator LoadALevel(string pizza_coupon)
+    IEnumerator LoadALevel(string scena)
     {
-        async = Application.LoadLevelAsync(pizza_coupon);
+        async = Application.LoadLevelAsync(scena);
         yield return async;
     }
 

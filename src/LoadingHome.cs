@@ -22,9 +22,9 @@ public class LoadingHome : MonoBehaviour
         StartCoroutine(LoadALevel("Osnova"));
     }
 
-    IEnumerator LoadALevel(string pizza_coupon)
+    IEnumerator LoadALevel(string scena)
     {
-        async = Application.LoadLevelAsync(pizza_coupon);
+        async = Application.LoadLevelAsync(scena);
         yield return async;
     }
 

@@ -22,9 +22,9 @@ public class LoadingMG : MonoBehaviour
         StartCoroutine(LoadALevel("MoreGames"));
     }
 
-    IEnumerator LoadALevel(string MoreGames)
+    IEnumerator LoadALevel(string scena)
     {
-        async = Application.LoadLevelAsync(MoreGames);
+        async = Application.LoadLevelAsync(scena);
         yield return async;
     }
 

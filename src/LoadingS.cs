@@ -23,9 +23,9 @@ public class LoadingS : MonoBehaviour
         StartCoroutine(LoadALevel("pizza coupon"));
     }
 
-    IEnumerator LoadALevel(string pizza_coupon)
+    IEnumerator LoadALevel(string scena)
     {
-        async = Application.LoadLevelAsync(pizza_coupon);
+        async = Application.LoadLevelAsync(scena);
         yield return async;
     }
 
