@@ -163,11 +163,11 @@ public class GameTimer : MonoBehaviour {
 			
 			// Screen coordinates start bottom-left, so x = width - w/2 and y = h/2 is the corner.
 			// Depth 29 is the camera distance used for the conversion; the button keeps its own z.
-			var rpos  = new Vector3(Screen.width - koordinate.width/2, koordinate.height/2, 29);	
+			var tacka = new Vector3(Screen.width - koordinate.width/2, koordinate.height/2, 29);	
 			
-			var r = kamera.ScreenToWorldPoint(rpos);	
-			r.z = Home_Dugme.transform.position.z;
-			Home_Dugme.transform.position = new Vector3(r.x,r.y,r.z);
+			var pozicija = kamera.ScreenToWorldPoint(tacka);	
+			pozicija.z = Home_Dugme.transform.position.z;
+			Home_Dugme.transform.position = pozicija;
 			Home_Dugme.SetActive(true);
 	}
 	#endregion

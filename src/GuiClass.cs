@@ -222,14 +222,14 @@ public class GuiClass : MonoBehaviour
 		// Puts the button's center half its size in from the right edge and bottom edge, so it
 		// sits in the corner at that depth. The z value of 29.2 is only the distance used for the
 		// projection; the original z is restored below.
-		Vector3 neww=new Vector3(Screen.width - (temp.width / 2),(temp.height / 2),29.2f);//na sredinu uz ivice
+		Vector3 tacka=new Vector3(Screen.width - (temp.width / 2),(temp.height / 2),29.2f);//na sredinu uz ivice
 
-		Vector3 tempNewPos = kamera.ScreenToWorldPoint(neww);
+		Vector3 pozicija = kamera.ScreenToWorldPoint(tacka);
 		
 		// Keeps the authored depth so the sprite stays in front of or behind the same objects.
-		tempNewPos.z = Dugme_settings.transform.position.z;
+		pozicija.z = Dugme_settings.transform.position.z;
 
-        Dugme_settings.transform.position = new Vector3(tempNewPos.x, tempNewPos.y, tempNewPos.z);
+        Dugme_settings.transform.position = pozicija;
 		
 		Dugme_settings.SetActive(true);
 
@@ -244,10 +244,10 @@ public class GuiClass : MonoBehaviour
 
         Rect temp = new Rect(pos.x, Screen.height - pos.y, posmax.x - pos.x, pos.y - posmax.y);
 
-        Vector3 neww = new Vector3(Screen.width - (temp.width / 2), (temp.height / 2), 29.2f);//na sredinu uz ivice
-		Vector3 tempNewPos = kamera.ScreenToWorldPoint(neww);
-		tempNewPos.z = Ach_dugme.transform.position.z;
-        Ach_dugme.transform.position = new Vector3(tempNewPos.x, tempNewPos.y, tempNewPos.z);
+        Vector3 tacka = new Vector3(Screen.width - (temp.width / 2), (temp.height / 2), 29.2f);//na sredinu uz ivice
+		Vector3 pozicija = kamera.ScreenToWorldPoint(tacka);
+		pozicija.z = Ach_dugme.transform.position.z;
+        Ach_dugme.transform.position = pozicija;
 		Ach_dugme.SetActive(true);
 
 	}
@@ -262,10 +262,10 @@ public class GuiClass : MonoBehaviour
         Rect temp = new Rect(pos.x, Screen.height - pos.y, posmax.x - pos.x, pos.y - posmax.y);
 
         // The rank panel is anchored to the left edge instead: x is half its width plus 1.
-        Vector3 neww = new Vector3((temp.width / 2)+1, (temp.height / 2), 29.2f);//na sredinu uz ivice
-		Vector3 tempNewPos = kamera.ScreenToWorldPoint(neww);
-		tempNewPos.z = goAch_rank.transform.position.z;
-        goAch_rank.transform.position = new Vector3(tempNewPos.x, tempNewPos.y, tempNewPos.z);
+        Vector3 tacka = new Vector3((temp.width / 2)+1, (temp.height / 2), 29.2f);//na sredinu uz ivice
+		Vector3 pozicija = kamera.ScreenToWorldPoint(tacka);
+		pozicija.z = goAch_rank.transform.position.z;
+        goAch_rank.transform.position = pozicija;
 		goAch_rank.SetActive(true);
 
 	}
@@ -281,10 +281,10 @@ public class GuiClass : MonoBehaviour
 
         // These use depth 1 while the main-screen buttons use 29.2. The x and y results depend on
         // this distance under a perspective camera.
-        Vector3 neww = new Vector3((temp.width / 2)+1, (temp.height / 2), 1);//na sredinu uz ivice
-		Vector3 tempNewPos = kamera.ScreenToWorldPoint(neww);
-		tempNewPos.z = goBack.transform.position.z;
-        goBack.transform.position = new Vector3(tempNewPos.x, tempNewPos.y, tempNewPos.z);
+        Vector3 tacka = new Vector3((temp.width / 2)+1, (temp.height / 2), 1);//na sredinu uz ivice
+		Vector3 pozicija = kamera.ScreenToWorldPoint(tacka);
+		pozicija.z = goBack.transform.position.z;
+        goBack.transform.position = pozicija;
 		goBack.SetActive(true);
 
 	}
@@ -298,10 +298,10 @@ public class GuiClass : MonoBehaviour
 
         Rect temp = new Rect(pos.x, Screen.height - pos.y, posmax.x - pos.x, pos.y - posmax.y);
 
-        Vector3 neww = new Vector3(Screen.width - (temp.width / 2), (temp.height / 2), 1);//na sredinu uz ivice
-		Vector3 tempNewPos = kamera.ScreenToWorldPoint(neww);
-		tempNewPos.z = goIntro.transform.position.z;
-        goIntro.transform.position = new Vector3(tempNewPos.x, tempNewPos.y, tempNewPos.z);
+        Vector3 tacka = new Vector3(Screen.width - (temp.width / 2), (temp.height / 2), 1);//na sredinu uz ivice
+		Vector3 pozicija = kamera.ScreenToWorldPoint(tacka);
+		pozicija.z = goIntro.transform.position.z;
+        goIntro.transform.position = pozicija;
 		goIntro.SetActive(true);
 
 	}
@@ -317,10 +317,10 @@ public class GuiClass : MonoBehaviour
 
         Rect temp = new Rect(pos.x, Screen.height - pos.y, posmax.x - pos.x, pos.y - posmax.y);
 
-        Vector3 neww = new Vector3((temp.width / 2)+1, (temp.height / 2), 1);//na sredinu uz ivice
-		Vector3 tempNewPos = kamera.ScreenToWorldPoint(neww);
-		tempNewPos.z = goBackAch.transform.position.z;
-        goBackAch.transform.position = new Vector3(tempNewPos.x, tempNewPos.y, tempNewPos.z);
+        Vector3 tacka = new Vector3((temp.width / 2)+1, (temp.height / 2), 1);//na sredinu uz ivice
+		Vector3 pozicija = kamera.ScreenToWorldPoint(tacka);
+		pozicija.z = goBackAch.transform.position.z;
+        goBackAch.transform.position = pozicija;
 		goBackAch.SetActive(true);
 
 	}

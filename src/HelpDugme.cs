@@ -26,10 +26,10 @@ public class HelpDugme : MonoBehaviour {
 
         Rect temp = new Rect(pos.x, Screen.height - pos.y, posmax.x - pos.x, pos.y - posmax.y);
 
-        Vector3 neww = new Vector3(Screen.width - (temp.width / 2), (temp.height / 2), 1);//na sredinu uz ivice
-		Vector3 tempNewPos = kamera.ScreenToWorldPoint(neww);
-		tempNewPos.z = Help_dugme.transform.position.z;
-        Help_dugme.transform.position = new Vector3(tempNewPos.x, tempNewPos.y, tempNewPos.z);
+        Vector3 tacka = new Vector3(Screen.width - (temp.width / 2), (temp.height / 2), 1);//na sredinu uz ivice
+		Vector3 pozicija = kamera.ScreenToWorldPoint(tacka);
+		pozicija.z = Help_dugme.transform.position.z;
+        Help_dugme.transform.position = pozicija;
 		Help_dugme.SetActive(true);
 
 	}

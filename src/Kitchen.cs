@@ -289,12 +289,12 @@ public class Kitchen : MonoBehaviour {
         
         // Centres the button half its own size in from the right and bottom screen edges. For a
         // 100x60 px button on a 1280-wide screen, the centre lands at (1230, 30).
-        Vector3 dildoNOVO1 = new Vector3(Screen.width - dugmetOS.width / 2, (dugmetOS.height) / 2, 1);
+        Vector3 tacka = new Vector3(Screen.width - dugmetOS.width / 2, (dugmetOS.height) / 2, 1);
 
-        Vector3 prediliNOVO1 = kamera.ScreenToWorldPoint(dildoNOVO1);
-        prediliNOVO1.z = Home_Dugme.transform.position.z;
+        Vector3 pozicija = kamera.ScreenToWorldPoint(tacka);
+        pozicija.z = Home_Dugme.transform.position.z;
         // The original z is kept so the button stays on its layer in front of the camera.
-        Home_Dugme.transform.position = new Vector3(prediliNOVO1.x, prediliNOVO1.y, prediliNOVO1.z);
+        Home_Dugme.transform.position = pozicija;
         Home_Dugme.SetActive(true);
 
     }
@@ -311,12 +311,12 @@ public class Kitchen : MonoBehaviour {
 
         // Mirrors CrtajHome on the left edge, one pixel further in. For a 100x60 px button the
         // centre lands at (51, 30).
-        Vector3 dildoNOVO1 = new Vector3((dugmetOS.width) / 2+1, (dugmetOS.height) / 2, 1);
+        Vector3 tacka = new Vector3((dugmetOS.width) / 2+1, (dugmetOS.height) / 2, 1);
         
 
-        Vector3 prediliNOVO1 = kamera.ScreenToWorldPoint(dildoNOVO1);
-        prediliNOVO1.z = goBack.transform.position.z;
-        goBack.transform.position = new Vector3(prediliNOVO1.x, prediliNOVO1.y, prediliNOVO1.z);
+        Vector3 pozicija = kamera.ScreenToWorldPoint(tacka);
+        pozicija.z = goBack.transform.position.z;
+        goBack.transform.position = pozicija;
         goBack.SetActive(true);
     }
     /// <summary>
@@ -484,11 +484,11 @@ public class Kitchen : MonoBehaviour {
 
         Rect rernadugmetOS = new Rect(RernamaxOS.x, (Screen.height - RernamaxOS.y), RernaminOS.x - RernamaxOS.x, RernamaxOS.y - RernaminOS.y);
         // Places the oven button at the bottom-right corner, the same way as CrtajHome.
-        Vector3 rernaNOVO1 = new Vector3(Screen.width - rernadugmetOS.width / 2, (rernadugmetOS.height) / 2, 1);
+        Vector3 tacka = new Vector3(Screen.width - rernadugmetOS.width / 2, (rernadugmetOS.height) / 2, 1);
 
-        Vector3 rernaprediNOVO1 = kamera.ScreenToWorldPoint(rernaNOVO1);
-        rernaprediNOVO1.z = RernaBtn.transform.position.z;
-        RernaBtn.transform.position = new Vector3(rernaprediNOVO1.x, rernaprediNOVO1.y, rernaprediNOVO1.z);
+        Vector3 pozicija = kamera.ScreenToWorldPoint(tacka);
+        pozicija.z = RernaBtn.transform.position.z;
+        RernaBtn.transform.position = pozicija;
         RernaBtn.SetActive(true);
 
     }
@@ -501,13 +501,13 @@ public class Kitchen : MonoBehaviour {
         // left screen edge (screen x = 0). Its own y is kept.
         yield return new WaitForSeconds(0.2f);
         
-        Vector3 rernaNOVO1 = new Vector3(0, 0, 0);
+        Vector3 tacka = new Vector3(0, 0, 0);
         
-        Vector3 rernaprediNOVO1 = kamera.ScreenToWorldPoint(rernaNOVO1);
+        Vector3 pozicija = kamera.ScreenToWorldPoint(tacka);
         
-        rernaprediNOVO1.y = goMeniUkrasavanje.transform.position.y;
+        pozicija.y = goMeniUkrasavanje.transform.position.y;
         
-        goMeniUkrasavanje.transform.position = new Vector3(rernaprediNOVO1.x, rernaprediNOVO1.y, rernaprediNOVO1.z);
+        goMeniUkrasavanje.transform.position = pozicija;
         
         goMeniUkrasavanje.SetActive(true);
         

@@ -198,9 +198,9 @@ public class MoreGames : MonoBehaviour
         // Screen y counts up from the bottom, so half the height places the button's centre half
         // its height above the bottom edge.
         Vector3 tacka = new Vector3(Screen.width - bounds.width / 2, bounds.height / 2, 1f);
-        Vector3 pomeraj = kamera.ScreenToWorldPoint(tacka);
-        pomeraj = new Vector3(pomeraj.x, pomeraj.y, Home_dugme.transform.position.z);
-        Home_dugme.transform.position = new Vector3(pomeraj.x, pomeraj.y, pomeraj.z);
+        Vector3 pozicija = kamera.ScreenToWorldPoint(tacka);
+        pozicija.z = Home_dugme.transform.position.z;
+        Home_dugme.transform.position = pozicija;
 
 
 

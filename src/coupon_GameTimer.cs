@@ -152,13 +152,12 @@ public class coupon_GameTimer : MonoBehaviour
 
 		// Half the button's size plus 2 pixels from the right and bottom edges puts the button's
 		// centre there, so the whole button stays on screen.
-		Vector3 tmpp = new Vector3 (Screen.width - (rekt1.width/2)-2, (rekt1.height/2)+2, 1f); // za dno desno
-		Vector3 posx;
-		posx = kamera.ScreenToWorldPoint (tmpp);
+		Vector3 tacka = new Vector3 (Screen.width - (rekt1.width/2)-2, (rekt1.height/2)+2, 1f); // za dno desno
+		Vector3 pozicija = kamera.ScreenToWorldPoint (tacka);
 		// Keeps the original depth so the button does not move in front of or behind other
 		// objects.
-		posx.z = Home_Dugme.transform.position.z;
-		Home_Dugme.transform.position = new Vector3(posx.x, posx.y, posx.z);
+		pozicija.z = Home_Dugme.transform.position.z;
+		Home_Dugme.transform.position = pozicija;
 		Home_Dugme.SetActive (true);
 	}
 	
