@@ -341,8 +341,7 @@ public class GuiClass : MonoBehaviour
 	IEnumerator  ZvezdiceRate(){ 
 		yield return new WaitForSeconds(0.1f);
 		f_ZvezdiceRate();
-		TextMesh ttt=sum_text_zvz.GetComponent<TextMesh>();
-        ttt.text = game_score.ToString();
+		sum_text_zvz.GetComponent<TextMesh>().text = game_score.ToString();
 	}
 	
 	IEnumerator  UgasigoPizza_Unlock(){

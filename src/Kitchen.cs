@@ -250,13 +250,13 @@ public class Kitchen : MonoBehaviour {
         // with only one texture the spacing divides by zero.
         TACKE_poz = new Vector3[textures.Length];
         //koji je korak tj razmak izmedju dve tacke
-        float temp = 40 / (textures.Length-1);
+        float korak = 40 / (textures.Length-1);
         for (int a = 0; a < 9; a++)
         {
-            GameObject jj = GameObject.Instantiate(Tacka_Isk) as GameObject;
-            jj.transform.parent = Indikator.transform;
-            jj.transform.localPosition = new Vector3(-15 + a*temp, 0, 0);
-            TACKE_poz[a]=jj.transform.localPosition ;
+            GameObject tacka = GameObject.Instantiate(Tacka_Isk) as GameObject;
+            tacka.transform.parent = Indikator.transform;
+            tacka.transform.localPosition = new Vector3(-15 + a*korak, 0, 0);
+            TACKE_poz[a]=tacka.transform.localPosition ;
             
         }
         tacUK = GameObject.Instantiate(Tacka_Uk) as GameObject;
@@ -427,16 +427,14 @@ public class Kitchen : MonoBehaviour {
     /// </summary>
     IEnumerator OsveziZvezdice()
     {
-        int ttmp = 0;
         yield return new WaitForSeconds(0.1f);
-        ttmp = PlayerPrefs.GetInt("zvz" + (br_recepata + 1));
-        Debug.Log("ttmp" + ttmp);
+        int zvz = PlayerPrefs.GetInt("zvz" + (br_recepata + 1));
+        Debug.Log("zvz" + zvz);
         goKatancic.SetActive(true);
         suma = GuiClass.game_score;
-        TextMesh ttt = Text_Katancic.GetComponent<TextMesh>();
         // Shows "score / required" for the current recipe. Jezici.otkljucaj_pizza_zvezdice is
         // indexed by the 0-based position.
-        ttt.text = suma + " / " + Jezici.otkljucaj_pizza_zvezdice[br_recepata];
+        Text_Katancic.GetComponent<TextMesh>().text = suma + " / " + Jezici.otkljucaj_pizza_zvezdice[br_recepata];
         Katanac.SetActive(true);
         // The recipe unlocks when the total score reaches the threshold. While Katanac is active,
         // a click on the centre card opens the locked window instead of the recipe.
@@ -447,9 +445,9 @@ public class Kitchen : MonoBehaviour {
         for (int a = 0; a < 5; a++)
         {
             Zvezdice[a].SetActive(false);
-            // Lights the first ttmp of the five stars. For example, ttmp = 3 lights stars 0, 1 and
+            // Lights the first zvz of the five stars. For example, zvz = 3 lights stars 0, 1 and
             // 2.
-            if (a + 1 <= ttmp)
+            if (a + 1 <= zvz)
                 Zvezdice[a].SetActive(true);
         }
     }
@@ -468,11 +466,11 @@ public class Kitchen : MonoBehaviour {
     public void f_ZvezdiceRate()
     {
         //bodovi za rank
-        int f4 = PlayerPrefs.GetInt("Igra1", 0);
-        int f5 = PlayerPrefs.GetInt("Igra2", 0);
-        int f6 = PlayerPrefs.GetInt("zaradjene", 0);
-        int f7 = Jezici.SumZvezdice_tot();
-        GuiClass.game_score = Mathf.Abs(f7 + f4 + f5 + f6);
+        int _Igra1 = PlayerPrefs.GetInt("Igra1", 0);
+        int _Igra2 = PlayerPrefs.GetInt("Igra2", 0);
+        int _zaradjene = PlayerPrefs.GetInt("zaradjene", 0);
+        int pom_sum_zvz = Jezici.SumZvezdice_tot();
+        GuiClass.game_score = Mathf.Abs(pom_sum_zvz + _Igra1 + _Igra2 + _zaradjene);
     }
     private void CrtajRerna_btn()
     {
@@ -1089,21 +1087,21 @@ public class Kitchen : MonoBehaviour {
                     }
                     if (Input.GetMouseButtonUp(0))
                     {
-                        Vector2 vvvv = Input.mousePosition;
-                        float castring = vvvv.x - prethodnoM.x;
+                        Vector2 trenutnoM = Input.mousePosition;
+                        float razlikaM = trenutnoM.x - prethodnoM.x;
                         
                         // Dragging right by more than 10 px moves to the previous recipe, and
                         // dragging left moves to the next. Shorter drags are treated as taps.
-                        if (castring > 10)
+                        if (razlikaM > 10)
                         {
                             PomeriLevo();
                         }
-                        if (castring < -10)
+                        if (razlikaM < -10)
                         {
                             PomeriDesno();
                         }
                         
-                        prethodnoM = vvvv;
+                        prethodnoM = trenutnoM;
                         
                     }
                 }
