@@ -307,36 +307,35 @@ public class GameTimer : MonoBehaviour {
 		// Stars and message from SpojeneSlike: 0-3 gives 1 star, 4-6 gives 2 (both "bad"), 7-9
 		// gives 3, 10-12 gives 4 (both "good"), 13 or more gives 5 ("excellent"). For example, 8
 		// gives 3 stars and the good message.
-		int irtmp = SpojeneSlike;
-		Debug.Log("irtmp"+irtmp);
-		int itmp=1;
+		Debug.Log("SpojeneSlike"+SpojeneSlike);
+		int brZvezdica=1;
 		f_text = 2;
-		if(irtmp > 3)
-			{itmp=2;
+		if(SpojeneSlike > 3)
+			{brZvezdica=2;
 			f_text = 2;
 			}
-		if(irtmp > 6)
-			{itmp=3;
+		if(SpojeneSlike > 6)
+			{brZvezdica=3;
 			f_text = 1;
 			}
 
-		if(irtmp > 9)
-			{itmp=4;
+		if(SpojeneSlike > 9)
+			{brZvezdica=4;
 			f_text = 1;
 			}
 
-		if(irtmp > 12)
-			{itmp=5;
+		if(SpojeneSlike > 12)
+			{brZvezdica=5;
 			f_text = 3;
 			}
 		// Only a one-star round shows an interstitial.
-		if(itmp == 1)
+		if(brZvezdica == 1)
 		{
 		StartCoroutine(PozoviCB("jednaZvezdicaAcademy"));
 		}
 		
 		
-		StartCoroutine(NacrtajZvezdice(itmp));
+		StartCoroutine(NacrtajZvezdice(brZvezdica));
 		
 		
 		// Keeps the best SpojeneSlike ever reached, saved only when beaten.
@@ -355,22 +354,21 @@ public class GameTimer : MonoBehaviour {
 		yield return new WaitForSeconds(1);
 		Debug.Log("Spojeno:"+SpojeneSlike);
 		// "Igra1" keeps a running total of stars over all rounds.
-		int ztmp = PlayerPrefs.GetInt("Igra1",0);
-		PlayerPrefs.SetInt("Igra1",itmp+ztmp);
+		PlayerPrefs.SetInt("Igra1",brZvezdica+PlayerPrefs.GetInt("Igra1",0));
 		}
 	
 	/// <summary>
 	/// Expects at least five entries in ZvezdiceRate. All are hidden first, then each earned star
 	/// springs from a squashed scale to 1, 0.3 s apart. The message follows after the stars.
 	/// </summary>
-	IEnumerator NacrtajZvezdice(int itmp)
+	IEnumerator NacrtajZvezdice(int brZvezdica)
 		{
 		yield return new WaitForSeconds(0.5f);
 		for(int i=0;i<5;i++)
 			{
 			ZvezdiceRate[i].SetActive(false);
 				
-				if((i+1)<=itmp)
+				if((i+1)<=brZvezdica)
 				{
 				ZvezdiceRate[i].SetActive(true);
 				

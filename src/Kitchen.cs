@@ -693,13 +693,13 @@ public class Kitchen : MonoBehaviour {
     }
     //metoda za generisanje zvezdica ovde takodje se obavlja i prikaz ban 
     //texta
-    IEnumerator NacrtajZvezdice(int itmp)
+    IEnumerator NacrtajZvezdice(int brZvezdica)
     {
         yield return new WaitForSeconds(0.5f);
         for (int a = 0; a < 5; a++)
         {
             ZvezdiceRate[a].SetActive(false);
-            if (a + 1 <= itmp)
+            if (a + 1 <= brZvezdica)
             {
                     ZvezdiceRate[a].SetActive(true);
                     ZvezdiceRate[a].transform.localScale = new Vector3(2, 0.3f, 2);

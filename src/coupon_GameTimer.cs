@@ -300,32 +300,31 @@ public class coupon_GameTimer : MonoBehaviour
 		// Star thresholds by coupons caught: 0-4 gives 1 star, 5-6 gives 2, 7-9 gives 3, 10-15
 		// gives 4, and 16 or more gives 5. Each later if overrides the one before, so the checks
 		// must stay in ascending order.
-		int irtmp = SpojenoKupona;
-		Debug.Log("irtmp"+irtmp);
-		int itmp = 1;
+		Debug.Log("SpojenoKupona"+SpojenoKupona);
+		int brZvezdica = 1;
 		// f_text selects the caption in PrikaziText: 2 is bad, 1 is good, 3 is excellent.
 		f_text = 2;
-		if(irtmp>4)
+		if(SpojenoKupona>4)
 		{
-			itmp = 2;
+			brZvezdica = 2;
 			f_text = 2;
 		}
-		if(irtmp>6)
+		if(SpojenoKupona>6)
 		{
-			itmp = 3;
+			brZvezdica = 3;
 			f_text = 1;
 		}
-		if(irtmp>9)
+		if(SpojenoKupona>9)
 		{
-			itmp = 4;
+			brZvezdica = 4;
 			f_text = 1;
 		}
-		if(irtmp>15)
+		if(SpojenoKupona>15)
 		{
-			itmp = 5;
+			brZvezdica = 5;
 			f_text = 3;
 		}
-		if(itmp==1)
+		if(brZvezdica==1)
 		{
 			StartCoroutine(PozoviCB("jednaZvezdicaShop"));
 		}
@@ -336,7 +335,7 @@ public class coupon_GameTimer : MonoBehaviour
 			Jezici.br_osvojenih_kupona = SpojenoKupona;
 			PlayerPrefs.SetInt("br_osvojenih_kupona",Jezici.br_osvojenih_kupona);
 		}
-		StartCoroutine(NacrtajZvezdice(itmp));
+		StartCoroutine(NacrtajZvezdice(brZvezdica));
 		
 		GameObject muzika = GameObject.Find("music");
 		iTween.AudioTo(muzika, iTween.Hash("audiosource", music, "volume", 0.1f, "time", 1.0f));
@@ -347,21 +346,20 @@ public class coupon_GameTimer : MonoBehaviour
 		Debug.Log("Ukupno Promaseno:"+PropustenoKupona);
 		
 		// Igra2 adds up the stars earned over every round played.
-		int ztmp = PlayerPrefs.GetInt("Igra2",0);
-        PlayerPrefs.SetInt("Igra2",itmp+ztmp);
+		PlayerPrefs.SetInt("Igra2",brZvezdica+PlayerPrefs.GetInt("Igra2",0));
     }
 	
 	/// <summary>
 	/// ZvezdiceRate must hold at least five objects. Stars are hidden first, then the earned ones
 	/// pop in one at a time, 0.3 s apart.
 	/// </summary>
-	IEnumerator NacrtajZvezdice(int itmp)
+	IEnumerator NacrtajZvezdice(int brZvezdica)
 	{
 		yield return new WaitForSeconds(0.5f);
 		for(int i=0; i<5; i++)
 		{
 			ZvezdiceRate[i].SetActive(false);
-			if (i+1<=itmp)
+			if (i+1<=brZvezdica)
 			{
 				ZvezdiceRate[i].SetActive(true);
 				// Starts squashed so the spring ease visibly bounces up to full size.
