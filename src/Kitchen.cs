@@ -736,39 +736,39 @@ public class Kitchen : MonoBehaviour {
         Texture texture = null;
         int br = 0;
         // Recipe strings are indexed by the 1-based recipe number, like the saved star keys.
-        string rtmp = Jezici.pizza_recepti[br_recepata+1];
-        string[] stmp = Jezici.delovi_na_pizzi.Split(':');
+        string recept = Jezici.pizza_recepti[br_recepata+1];
+        string[] delovi = Jezici.delovi_na_pizzi.Split(':');
         
         //prvo se generisu delovi koji su potrebni
         for (int e = 0; e < 2; e++)
         {
             
             // The last element after the split is not processed.
-            for (int i = 0; i < stmp.Length-1; i++)
+            for (int i = 0; i < delovi.Length-1; i++)
 	        {
                 
                 // Each entry is a one-letter category a..f followed by a two-digit number. For
                 // example, "c03" loads 3.Meso/meso-3. Any other letter falls back to the "empty"
                 // texture.
-                switch (stmp[i].Substring(0,1))
+                switch (delovi[i].Substring(0,1))
                 {
                     case "a" : 
-                        texture = Resources.Load("1.Premazi/premaz-" + int.Parse(stmp[i].Substring(1,2))) as Texture; //uzima ostatak
+                        texture = Resources.Load("1.Premazi/premaz-" + int.Parse(delovi[i].Substring(1,2))) as Texture; //uzima ostatak
                     break;
                     case "b":
-                        texture = Resources.Load("2.Sirevi/sir-" + int.Parse(stmp[i].Substring(1,2))) as Texture; //uzima ostatak
+                        texture = Resources.Load("2.Sirevi/sir-" + int.Parse(delovi[i].Substring(1,2))) as Texture; //uzima ostatak
                     break;
                     case "c":
-                        texture = Resources.Load("3.Meso/meso-" + int.Parse(stmp[i].Substring(1,2))) as Texture; //uzima ostatak
+                        texture = Resources.Load("3.Meso/meso-" + int.Parse(delovi[i].Substring(1,2))) as Texture; //uzima ostatak
                     break;
                     case "d":
-                        texture = Resources.Load("4.Povrce/povrce-" + int.Parse(stmp[i].Substring(1,2))) as Texture; //uzima ostatak
+                        texture = Resources.Load("4.Povrce/povrce-" + int.Parse(delovi[i].Substring(1,2))) as Texture; //uzima ostatak
                     break;
                     case "e":
-                        texture = Resources.Load("5.Zacini/zacini-" + int.Parse(stmp[i].Substring(1,2))) as Texture; //uzima ostatak
+                        texture = Resources.Load("5.Zacini/zacini-" + int.Parse(delovi[i].Substring(1,2))) as Texture; //uzima ostatak
                     break;
                     case "f":
-                        texture = Resources.Load("6.Kecap/kecap-" + int.Parse(stmp[i].Substring(1,2))) as Texture; //uzima ostatak
+                        texture = Resources.Load("6.Kecap/kecap-" + int.Parse(delovi[i].Substring(1,2))) as Texture; //uzima ostatak
                     break;
                     default:
                         texture = Resources.Load("empty") as Texture;
@@ -777,7 +777,7 @@ public class Kitchen : MonoBehaviour {
 
                 // This is a substring test, so an entry also counts as matching when it appears
                 // inside a longer recipe entry.
-                if (rtmp.IndexOf(stmp[i]) > -1)
+                if (recept.IndexOf(delovi[i]) > -1)
                 {
                 if (e == 0 && br < 15)
                 {
@@ -960,24 +960,24 @@ public class Kitchen : MonoBehaviour {
                 rerna_radi = 0;
                 Debug.Log("uspesno!");
                 string[] srecept = Jezici.pizza_recepti[br_recepata + 1].Split(':'); 
-                string[] stmp = Jezici.delovi_na_pizzi.Split(':');
+                string[] delovi = Jezici.delovi_na_pizzi.Split(':');
                 f_upotrbljeni = 0;
 
                 f_ima = srecept.Length;
                 Debug.Log("srecept" + srecept.Length);
-                Debug.Log("stmp" + stmp.Length);
-                if (stmp.Length > 0) //u suprotnom nista nema
+                Debug.Log("delovi" + delovi.Length);
+                if (delovi.Length > 0) //u suprotnom nista nema
                 {
                     // Counts every pair of equal entries. A placed ingredient listed twice in the
                     // recipe, or placed twice, is counted more than once.
-                    for (int j = 0; j < stmp.Length; j++)
+                    for (int j = 0; j < delovi.Length; j++)
                     {
                         for (int i = 0; i < srecept.Length; i++)
                         {
                             Debug.Log("i,j" + j + "," + i);
-                            if (stmp[j].Equals(srecept[i]))
+                            if (delovi[j].Equals(srecept[i]))
                             {
-                                Debug.Log("i Equals" + stmp[j]);
+                                Debug.Log("i Equals" + delovi[j]);
                                 f_upotrbljeni = f_upotrbljeni + 1;
                             }
 
@@ -994,7 +994,7 @@ public class Kitchen : MonoBehaviour {
                 int nZvz = (Mathf.Abs(srecept.Length - f_upotrbljeni));
                 if (nZvz > 5) nZvz = 5;
                 nZvz = 5 - nZvz;
-                nZvz = nZvz - (stmp.Length - f_upotrbljeni) + 1;
+                nZvz = nZvz - (delovi.Length - f_upotrbljeni) + 1;
 
                 if (nZvz < 1) nZvz = 1;
 
