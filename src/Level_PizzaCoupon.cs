@@ -18,7 +18,7 @@ public class Level_PizzaCoupon : MonoBehaviour
 	Vector3 coupon_pos;	
 
 	int kreiranoItema=0;
-	int bb = 1;
+	int ukupnoItema = 1;
 	int pages;
 	bool bCreateItem = false;
 	public static int speed = 80;
@@ -36,7 +36,7 @@ public class Level_PizzaCoupon : MonoBehaviour
 		stickers = Resources.LoadAll("PizzaCoupon/Stickers");
 		coupon_pos = new Vector3(200,200,-3);		
 		// One belt item is spawned per texture, so spawning stops after textures.Length items.
-		bb = textures.Length;
+		ukupnoItema = textures.Length;
 
 
 		// Shuffle, build the coupons, then shuffle again, so the belt order differs from the
@@ -116,7 +116,7 @@ public class Level_PizzaCoupon : MonoBehaviour
 	/// </summary>
 	IEnumerator CreateItemTimer(float time1)
 	{
-		if(kreiranoItema<bb)
+		if(kreiranoItema<ukupnoItema)
 		{
 			bCreateItem = false;
 			yield return new WaitForSeconds(time1);
@@ -172,12 +172,12 @@ public class Level_PizzaCoupon : MonoBehaviour
 
 	void PromesajIteme()
 	{
-		int lenght = textures.Length;
+		int length = textures.Length;
 		
 		for ( int i = 0; i < 40; i++ )
 		{   
-			int a = Mathf.FloorToInt(UnityEngine.Random.Range(0,lenght));
-			int b = Mathf.FloorToInt(UnityEngine.Random.Range(0,lenght));           
+			int a = Mathf.FloorToInt(UnityEngine.Random.Range(0,length));
+			int b = Mathf.FloorToInt(UnityEngine.Random.Range(0,length));           
 			UnityEngine.Object tempGO = textures[a]; 
 			textures[a] = textures[b];
 			textures[b] = tempGO;
@@ -223,10 +223,10 @@ public class Level_PizzaCoupon : MonoBehaviour
 			// Slots 0 to 2 and 3 to 5 form the top row, with an extra 100 units of gap before slot
 			// 3. Slots 6 and 7 and slots 8 and 9 form the second row, 180 lower. For example, slot
 			// 7 gives x = 100 + 250*2 = 600.
-			float subX_pos = 200+250*(j-br*couponOnSinglePage);
+			float subX_pos = 200+250*real;
 			if(real > 2) 
 			{
-				subX_pos = 300+250*(j-br*couponOnSinglePage);								
+				subX_pos = 300+250*real;								
 			}
 
 			if(real >5)
@@ -273,8 +273,8 @@ public class Level_PizzaCoupon : MonoBehaviour
 	void CreateItem()
 	{
 			GameObject c_obj = (GameObject)Instantiate(PizzaItemPrefab);
-			float tScale = UnityEngine.Random.Range(30,80);
-			c_obj.transform.position = start_pos + new Vector3(0,tScale,0);
+			float visina = UnityEngine.Random.Range(30,80);
+			c_obj.transform.position = start_pos + new Vector3(0,visina,0);
 			c_obj.transform.localScale = new Vector3(350,350,200);
 			
 			Texture2D t2d = textures[kreiranoItema] as Texture2D;

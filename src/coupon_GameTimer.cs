@@ -174,10 +174,10 @@ public class coupon_GameTimer : MonoBehaviour
 			case "Exit":
 			{
 				Debug.Log("ExitRate");
-				GameObject goAudioListener1 = GameObject.Find("music");
+				GameObject muzika = GameObject.Find("music");
 				// Brings the music back up to 0.5 after Kraj lowered it to 0.1 for the rating
 				// screen.
-				iTween.AudioTo(goAudioListener1, iTween.Hash("audiosource", music, "volume", 0.5f, "time", 1.0f));
+				iTween.AudioTo(muzika, iTween.Hash("audiosource", music, "volume", 0.5f, "time", 1.0f));
 				goRate.SetActive(false);
 				StartCoroutine(UpaliZadnjiMenu());
                 break;
