@@ -149,10 +149,8 @@ public class TouchPizza : MonoBehaviour {
         if (Physics.Raycast(ray, out hit))
         {
             // The current y (the height) is kept, so dragging moves the piece in x and z.
-            float tmp = grabbed.position.y;
-
             //no floor constraint
-            grabbed.position = new Vector3(hit.point.x + offset.x, tmp, hit.point.z + offset.z);
+            grabbed.position = new Vector3(hit.point.x + offset.x, grabbed.position.y, hit.point.z + offset.z);
         }
     }
 
@@ -161,15 +159,15 @@ public class TouchPizza : MonoBehaviour {
 
 
 
-    IEnumerator IEAnimObj(GameObject gtmp2)
+    IEnumerator IEAnimObj(GameObject dugme)
     {
         Debug.Log("IEAnimObj-enumerator");
         yield return new WaitForSeconds(0.01f);
         AnimObj.SetActive(true);
-        // The highlight is placed at the piece's x and z but at a fixed height of 10.
-        AnimObj.transform.localPosition = new Vector3(gtmp2.transform.localPosition.x,
+        // The highlight is placed at the button's x and z but at a fixed height of 10.
+        AnimObj.transform.localPosition = new Vector3(dugme.transform.localPosition.x,
                                                     10f,
-                                                    gtmp2.transform.localPosition.z);
+                                                    dugme.transform.localPosition.z);
         AnimObj.transform.localScale = new Vector3(0.2f, 1f, 0.2f);
         // The scale target equals the scale set just above, so only the spring easing shows while
         // the fade runs over 0.4 s.
@@ -180,13 +178,13 @@ public class TouchPizza : MonoBehaviour {
         yield return new WaitForSeconds(0.5f);
         AnimObj.SetActive(false);
         AnimObj.transform.localScale = new Vector3(0.2f, 1f, 0.2f);
-        Color col = AnimObj.gameObject.GetComponent<Renderer>().material.color;
+        Color col = AnimObj.GetComponent<Renderer>().material.color;
         col.a = 1;
-        AnimObj.gameObject.GetComponent<Renderer>().material.color = col;
+        AnimObj.GetComponent<Renderer>().material.color = col;
     }
-    void f_IEAnimObj(GameObject gtmp)
+    void f_IEAnimObj(GameObject dugme)
     {
-        StartCoroutine(IEAnimObj(gtmp));
+        StartCoroutine(IEAnimObj(dugme));
     }
 
 
@@ -219,16 +217,16 @@ public class TouchPizza : MonoBehaviour {
                 {
 					// Finds which placed piece was tapped and stores its index as SelDeo. This is
 					// what lets UpdateHoldDrag run on later frames.
-					for( int ctmp=0; ctmp<UnduTouch.Count; ctmp++)
+					for( int i=0; i<UnduTouch.Count; i++)
 					{
-						tmpObj = (GameObject)UnduTouch[ctmp];
+						tmpObj = (GameObject)UnduTouch[i];
 						mats = tmpObj.GetComponent<Renderer>().materials;
 						
 						if(tmpObj.transform == hit.transform)
 						{
 							grabbedLastValid = tmpObj.transform;
 							
-							SelDeo = ctmp;
+							SelDeo = i;
 						}
 					}
 
