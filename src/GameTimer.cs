@@ -380,8 +380,7 @@ public class GameTimer : MonoBehaviour {
 				}
 			}
 			
-		Quaternion nRot = Quaternion.Euler(0,0,0);
-		eTablaRate.transform.localRotation = nRot;	
+		eTablaRate.transform.localRotation = Quaternion.identity;
 		yield return new WaitForSeconds(0.5f);		
 		PrikaziText();	
 		}

@@ -270,7 +270,7 @@ public class Kitchen : MonoBehaviour {
     /// </summary>
     private void PodesiUklucenuTacku(){
             if (br_recepata >= 0 && br_recepata < 9)
-                tacUK.transform.localPosition = TACKE_poz[br_recepata] + new Vector3(0, 1f);
+                tacUK.transform.localPosition = TACKE_poz[br_recepata] + Vector3.up;
     
         
     }
@@ -499,9 +499,7 @@ public class Kitchen : MonoBehaviour {
         // left screen edge (screen x = 0). Its own y is kept.
         yield return new WaitForSeconds(0.2f);
         
-        Vector3 tacka = new Vector3(0, 0, 0);
-        
-        Vector3 pozicija = kamera.ScreenToWorldPoint(tacka);
+        Vector3 pozicija = kamera.ScreenToWorldPoint(Vector3.zero);
         
         pozicija.y = goMeniUkrasavanje.transform.position.y;
         
@@ -709,8 +707,7 @@ public class Kitchen : MonoBehaviour {
             }
         }
         
-        Quaternion rot = Quaternion.Euler(0,0, 0);
-        eTablaRate.transform.localRotation = rot;
+        eTablaRate.transform.localRotation = Quaternion.identity;
         yield return new WaitForSeconds(0.5f);
         PrikaziText();
         yield return new WaitForSeconds(2f);

@@ -83,7 +83,7 @@ public class Level_PizzaCoupon : MonoBehaviour
 	{
 		// Only pages 0 to 2 have a dot, so other pages leave the highlight where it is.
 		if(currentVisiblePage>=0 && currentVisiblePage < 3)
-		tacUK.transform.localPosition = TACKE_poz[currentVisiblePage] + new Vector3(0,1,0);
+		tacUK.transform.localPosition = TACKE_poz[currentVisiblePage] + Vector3.up;
 	}
 
 	void Pokreni()
@@ -188,7 +188,7 @@ public class Level_PizzaCoupon : MonoBehaviour
 	void CreateCoupons()
 	{
 		PagesHolder = (GameObject)Instantiate(EmptyPage);
-		PagesHolder.transform.position = new Vector3(0,0,0);
+		PagesHolder.transform.position = Vector3.zero;
 		PagesHolder.transform.name = "PagesHolder";
 		
 		int couponOnSinglePage = 10;

@@ -538,7 +538,7 @@ public class Ukrasavanje : MonoBehaviour {
 		Kitchen.close_menu = false;
 		f_close_menu = false;
 		iTween.MoveTo(animMeniUkrasavanje, iTween.Hash("position", start_poz, "time", 1, "loopType", "none", "delay", 0, "easeType","spring"));
-		iTween.MoveTo(eObj, iTween.Hash("position", new Vector3(0,0,0), "time", 1, "loopType", "none", "delay", 0, "easeType","linear"));
+		iTween.MoveTo(eObj, iTween.Hash("position", Vector3.zero, "time", 1, "loopType", "none", "delay", 0, "easeType","linear"));
 		Ploca.transform.localPosition = new Vector3(0f, Ploca.transform.localPosition.y, Ploca.transform.localPosition.z);
 		StartCoroutine (AnimacijaZutaTrakica ());
 	}

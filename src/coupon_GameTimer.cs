@@ -368,8 +368,7 @@ public class coupon_GameTimer : MonoBehaviour
 				yield return new WaitForSeconds(0.3f);
 			}
 		}
-		Quaternion rot = Quaternion.Euler(0,0,0);
-		eTablaRate.transform.localRotation = rot;
+		eTablaRate.transform.localRotation = Quaternion.identity;
 		yield return new WaitForSeconds(0.5f);
 		PrikaziText();
 		
