@@ -500,8 +500,8 @@ public class GameTimer : MonoBehaviour {
 				}
 			}		
 			imefajla = Application.persistentDataPath+putanjaf+ime+red_broj+".png";			
-			File.WriteAllBytes(Application.persistentDataPath+putanjaf+ime+red_broj+".png", bytes); 			
-			Debug.Log(Application.persistentDataPath+putanjaf+ime+red_broj+".png");
+			File.WriteAllBytes(imefajla, bytes); 			
+			Debug.Log(imefajla);
 			
 			
 			#region Call java static method from C#

@@ -334,7 +334,7 @@ public class Kitchen : MonoBehaviour {
             // Texture files are numbered from 1, so recipe position p loads recept-(p+1). Slot 0
             // shows position br_recepata-2, which is recept-(br_recepata-1).
             texture2 = Resources.Load("Recepti/recept-" + (br_recepata - 1)) as Texture;
-            eTabla[0].transform.GetChild(0).transform.gameObject.GetComponent<Renderer>().material.mainTexture = texture2;
+            eTabla[0].transform.GetChild(0).GetComponent<Renderer>().material.mainTexture = texture2;
         }
         else
         {
@@ -346,7 +346,7 @@ public class Kitchen : MonoBehaviour {
             eTabla[1].SetActive(true);
 
             texture2 = Resources.Load("Recepti/recept-" + (br_recepata - 0)) as Texture;
-            eTabla[1].transform.GetChild(0).transform.gameObject.GetComponent<Renderer>().material.mainTexture = texture2;
+            eTabla[1].transform.GetChild(0).GetComponent<Renderer>().material.mainTexture = texture2;
         }
         else
         {
@@ -358,7 +358,7 @@ public class Kitchen : MonoBehaviour {
             eTabla[2].SetActive(true);
 
             texture2 = Resources.Load("Recepti/recept-" + (br_recepata + 1)) as Texture;
-            eTabla[2].transform.GetChild(0).transform.gameObject.GetComponent<Renderer>().material.mainTexture = texture2;
+            eTabla[2].transform.GetChild(0).GetComponent<Renderer>().material.mainTexture = texture2;
         }
         else
         {
@@ -372,7 +372,7 @@ public class Kitchen : MonoBehaviour {
             eTabla[3].SetActive(true);
 
             texture2 = Resources.Load("Recepti/recept-" + (br_recepata + 2)) as Texture;
-            eTabla[3].transform.GetChild(0).transform.gameObject.GetComponent<Renderer>().material.mainTexture = texture2;
+            eTabla[3].transform.GetChild(0).GetComponent<Renderer>().material.mainTexture = texture2;
         }
         else
         {
@@ -384,7 +384,7 @@ public class Kitchen : MonoBehaviour {
             eTabla[4].SetActive(true);
 
             texture2 = Resources.Load("Recepti/recept-" + (br_recepata + 3)) as Texture;
-            eTabla[4].transform.GetChild(0).transform.gameObject.GetComponent<Renderer>().material.mainTexture = texture2;
+            eTabla[4].transform.GetChild(0).GetComponent<Renderer>().material.mainTexture = texture2;
         }
         else
         {
@@ -1114,9 +1114,9 @@ public class Kitchen : MonoBehaviour {
                     // their scene values.
                     Vector3 posX = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
-                    Oklagija.transform.parent.gameObject.transform.localPosition = new Vector3(
-                        Oklagija.transform.parent.gameObject.transform.localPosition.x,
-                        Oklagija.transform.parent.gameObject.transform.localPosition.y,
+                    Oklagija.transform.parent.localPosition = new Vector3(
+                        Oklagija.transform.parent.localPosition.x,
+                        Oklagija.transform.parent.localPosition.y,
                         posX.z
                         );
 

@@ -108,8 +108,7 @@ public class LoadLevelData : MonoBehaviour
     void LoadXML()
     {
         TextAsset value = (TextAsset)Resources.Load("MyXML/SaveData", typeof(TextAsset));
-        string _xml = value.text;
-        _data = _xml;
+        _data = value.text;
     }
 
     #region Formatting

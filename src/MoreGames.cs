@@ -92,7 +92,7 @@ public class MoreGames : MonoBehaviour
         {
             eTabla[0].SetActive(true);
             Texture tekstura = Resources.Load("MoreGames/game-" + (br_games)) as Texture;
-            eTabla[0].transform.GetChild(0).transform.gameObject.GetComponent<Renderer>().material.mainTexture = tekstura;
+            eTabla[0].transform.GetChild(0).GetComponent<Renderer>().material.mainTexture = tekstura;
         }
         else
         {
@@ -102,7 +102,7 @@ public class MoreGames : MonoBehaviour
         {
             eTabla[1].SetActive(true);
             Texture tekstura = Resources.Load("MoreGames/game-" + (br_games + 1)) as Texture;
-            eTabla[1].transform.GetChild(0).transform.gameObject.GetComponent<Renderer>().material.mainTexture = tekstura;
+            eTabla[1].transform.GetChild(0).GetComponent<Renderer>().material.mainTexture = tekstura;
         }
         else
         {
@@ -112,7 +112,7 @@ public class MoreGames : MonoBehaviour
         {
             eTabla[2].SetActive(true);
             Texture tekstura = Resources.Load("MoreGames/game-" + (br_games + 2)) as Texture;
-            eTabla[2].transform.GetChild(0).transform.gameObject.GetComponent<Renderer>().material.mainTexture = tekstura;
+            eTabla[2].transform.GetChild(0).GetComponent<Renderer>().material.mainTexture = tekstura;
         }
         else
         {

@@ -185,7 +185,7 @@ public class Ukrasavanje : MonoBehaviour {
 
 		for(int j = 0; j < 6; j++)
 		{
-			Pizza[j].transform.gameObject.SetActive(false);
+			Pizza[j].SetActive(false);
 			// Only a paged category has its children filtered to page one and their colliders set.
 			// For a category with page size 0, the children keep whatever active state they had.
 			if (j == i && next_pages[i] > 0)
@@ -211,7 +211,7 @@ public class Ukrasavanje : MonoBehaviour {
 				
 		}
 		
-		Pizza[i].transform.gameObject.SetActive(true);
+		Pizza[i].SetActive(true);
 		
 	}
 
@@ -332,7 +332,7 @@ public class Ukrasavanje : MonoBehaviour {
 					goMeni.SetActive (false);
 					Meni_glavni [0].transform.parent.gameObject.SetActive (true);
 					for (int i = 0; i < 6; i++) {
-						Pizza[i].transform.gameObject.SetActive (false);
+						Pizza[i].SetActive (false);
 					}
 				}
 				
@@ -552,7 +552,7 @@ public class Ukrasavanje : MonoBehaviour {
 		goMeni.SetActive (false);
 		Meni_glavni [0].transform.parent.gameObject.SetActive (true);
 		for (int i = 0; i < 6; i++) {
-			Pizza[i].transform.gameObject.SetActive (false);
+			Pizza[i].SetActive (false);
 		}
 		f_goBack_glavna ();
 		start_poz = animMeniUkrasavanje.transform.position;

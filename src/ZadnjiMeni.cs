@@ -263,9 +263,9 @@ public class ZadnjiMeni : MonoBehaviour
 			}			
 			
 			imefajla = Application.persistentDataPath + putanjaf + ime + red_broj.ToString() + ".png";
-			File.WriteAllBytes(Application.persistentDataPath + putanjaf + ime +  red_broj.ToString() + ".png", bytes);
+			File.WriteAllBytes(imefajla, bytes);
 			
-			Debug.Log(Application.persistentDataPath + putanjaf + ime + red_broj.ToString() + ".png");
+			Debug.Log(imefajla);
 
 		if(!Application.isEditor)
 		{
@@ -318,9 +318,9 @@ public class ZadnjiMeni : MonoBehaviour
 			string ime = "Wallpaper";			
 
 			imefajla = Application.persistentDataPath + putanjaf + ime + ".png";
-			File.WriteAllBytes(Application.persistentDataPath + putanjaf +  ime + ".png", bytes);
+			File.WriteAllBytes(imefajla, bytes);
 			
-			Debug.Log(Application.persistentDataPath + putanjaf + ime + ".png");
+			Debug.Log(imefajla);
 
 		if(!Application.isEditor)
 		{
@@ -386,9 +386,9 @@ public class ZadnjiMeni : MonoBehaviour
 			}			
 			
 			imefajla = Application.persistentDataPath + putanjaf + ime +  red_broj.ToString() + ".png";
-			File.WriteAllBytes(Application.persistentDataPath + putanjaf +  ime +  red_broj.ToString() + ".png", bytes);
+			File.WriteAllBytes(imefajla, bytes);
 			
-			Debug.Log(Application.persistentDataPath + putanjaf + ime + red_broj.ToString() + ".png");
+			Debug.Log(imefajla);
 		
 		if(!Application.isEditor)
 		{

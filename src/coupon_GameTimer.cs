@@ -472,8 +472,8 @@ public class coupon_GameTimer : MonoBehaviour
 		// This full path is the one passed to the Android Share call.
 		imefajla = Application.persistentDataPath+putanjaf+ime+red_broj.ToString()+".png";
 		
-		File.WriteAllBytes(Application.persistentDataPath+putanjaf+ime+red_broj.ToString()+".png", bytes);
-		Debug.Log(Application.persistentDataPath+putanjaf+ime+red_broj.ToString()+".png");
+		File.WriteAllBytes(imefajla, bytes);
+		Debug.Log(imefajla);
 		
 		if (!Application.isEditor) 
 		{
