@@ -217,12 +217,12 @@ public class GuiClass : MonoBehaviour
 		Vector3 pos = kamera.WorldToScreenPoint(new Vector3(Dugme_settings.transform.GetComponent<Renderer>().bounds.min.x, Dugme_settings.transform.GetComponent<Renderer>().bounds.max.y, 0));
         Vector3 posmax = kamera.WorldToScreenPoint(new Vector3(Dugme_settings.transform.GetComponent<Renderer>().bounds.max.x, Dugme_settings.transform.GetComponent<Renderer>().bounds.min.y, 0));
 
-        Rect temp = new Rect(pos.x, Screen.height - pos.y, posmax.x - pos.x, pos.y - posmax.y);
+        Rect koordinate = new Rect(pos.x, Screen.height - pos.y, posmax.x - pos.x, pos.y - posmax.y);
 		
 		// Puts the button's center half its size in from the right edge and bottom edge, so it
 		// sits in the corner at that depth. The z value of 29.2 is only the distance used for the
 		// projection; the original z is restored below.
-		Vector3 tacka=new Vector3(Screen.width - (temp.width / 2),(temp.height / 2),29.2f);//na sredinu uz ivice
+		Vector3 tacka=new Vector3(Screen.width - (koordinate.width / 2),(koordinate.height / 2),29.2f);//na sredinu uz ivice
 
 		Vector3 pozicija = kamera.ScreenToWorldPoint(tacka);
 		
@@ -242,9 +242,9 @@ public class GuiClass : MonoBehaviour
         Vector3 posmax = kamera.WorldToScreenPoint(new Vector3(Ach_dugme.transform.GetComponent<Renderer>().bounds.max.x, 
 			Ach_dugme.transform.GetComponent<Renderer>().bounds.min.y, 0));
 
-        Rect temp = new Rect(pos.x, Screen.height - pos.y, posmax.x - pos.x, pos.y - posmax.y);
+        Rect koordinate = new Rect(pos.x, Screen.height - pos.y, posmax.x - pos.x, pos.y - posmax.y);
 
-        Vector3 tacka = new Vector3(Screen.width - (temp.width / 2), (temp.height / 2), 29.2f);//na sredinu uz ivice
+        Vector3 tacka = new Vector3(Screen.width - (koordinate.width / 2), (koordinate.height / 2), 29.2f);//na sredinu uz ivice
 		Vector3 pozicija = kamera.ScreenToWorldPoint(tacka);
 		pozicija.z = Ach_dugme.transform.position.z;
         Ach_dugme.transform.position = pozicija;
@@ -259,10 +259,10 @@ public class GuiClass : MonoBehaviour
         Vector3 posmax = kamera.WorldToScreenPoint(new Vector3(goAch_rank.transform.GetComponent<Renderer>().bounds.max.x, 
 			goAch_rank.transform.GetComponent<Renderer>().bounds.min.y, 0));
 
-        Rect temp = new Rect(pos.x, Screen.height - pos.y, posmax.x - pos.x, pos.y - posmax.y);
+        Rect koordinate = new Rect(pos.x, Screen.height - pos.y, posmax.x - pos.x, pos.y - posmax.y);
 
         // The rank panel is anchored to the left edge instead: x is half its width plus 1.
-        Vector3 tacka = new Vector3((temp.width / 2)+1, (temp.height / 2), 29.2f);//na sredinu uz ivice
+        Vector3 tacka = new Vector3((koordinate.width / 2)+1, (koordinate.height / 2), 29.2f);//na sredinu uz ivice
 		Vector3 pozicija = kamera.ScreenToWorldPoint(tacka);
 		pozicija.z = goAch_rank.transform.position.z;
         goAch_rank.transform.position = pozicija;
@@ -277,11 +277,11 @@ public class GuiClass : MonoBehaviour
         Vector3 posmax = kamera.WorldToScreenPoint(new Vector3(goBack.transform.GetComponent<Renderer>().bounds.max.x, 
 			goBack.transform.GetComponent<Renderer>().bounds.min.y, 0));
 
-        Rect temp = new Rect(pos.x, Screen.height - pos.y, posmax.x - pos.x, pos.y - posmax.y);
+        Rect koordinate = new Rect(pos.x, Screen.height - pos.y, posmax.x - pos.x, pos.y - posmax.y);
 
         // These use depth 1 while the main-screen buttons use 29.2. The x and y results depend on
         // this distance under a perspective camera.
-        Vector3 tacka = new Vector3((temp.width / 2)+1, (temp.height / 2), 1);//na sredinu uz ivice
+        Vector3 tacka = new Vector3((koordinate.width / 2)+1, (koordinate.height / 2), 1);//na sredinu uz ivice
 		Vector3 pozicija = kamera.ScreenToWorldPoint(tacka);
 		pozicija.z = goBack.transform.position.z;
         goBack.transform.position = pozicija;
@@ -296,9 +296,9 @@ public class GuiClass : MonoBehaviour
         Vector3 posmax = kamera.WorldToScreenPoint(new Vector3(goIntro.transform.GetComponent<Renderer>().bounds.max.x, 
 			goIntro.transform.GetComponent<Renderer>().bounds.min.y, 0));
 
-        Rect temp = new Rect(pos.x, Screen.height - pos.y, posmax.x - pos.x, pos.y - posmax.y);
+        Rect koordinate = new Rect(pos.x, Screen.height - pos.y, posmax.x - pos.x, pos.y - posmax.y);
 
-        Vector3 tacka = new Vector3(Screen.width - (temp.width / 2), (temp.height / 2), 1);//na sredinu uz ivice
+        Vector3 tacka = new Vector3(Screen.width - (koordinate.width / 2), (koordinate.height / 2), 1);//na sredinu uz ivice
 		Vector3 pozicija = kamera.ScreenToWorldPoint(tacka);
 		pozicija.z = goIntro.transform.position.z;
         goIntro.transform.position = pozicija;
@@ -315,9 +315,9 @@ public class GuiClass : MonoBehaviour
         Vector3 posmax = kamera.WorldToScreenPoint(new Vector3(goBackAch.transform.GetComponent<Renderer>().bounds.max.x, 
 			goBackAch.transform.GetComponent<Renderer>().bounds.min.y, 0));
 
-        Rect temp = new Rect(pos.x, Screen.height - pos.y, posmax.x - pos.x, pos.y - posmax.y);
+        Rect koordinate = new Rect(pos.x, Screen.height - pos.y, posmax.x - pos.x, pos.y - posmax.y);
 
-        Vector3 tacka = new Vector3((temp.width / 2)+1, (temp.height / 2), 1);//na sredinu uz ivice
+        Vector3 tacka = new Vector3((koordinate.width / 2)+1, (koordinate.height / 2), 1);//na sredinu uz ivice
 		Vector3 pozicija = kamera.ScreenToWorldPoint(tacka);
 		pozicija.z = goBackAch.transform.position.z;
         goBackAch.transform.position = pozicija;

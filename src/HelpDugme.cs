@@ -24,9 +24,9 @@ public class HelpDugme : MonoBehaviour {
         Vector3 posmax = kamera.WorldToScreenPoint(new Vector3(Help_dugme.transform.GetComponent<Renderer>().bounds.max.x, 
 			Help_dugme.transform.GetComponent<Renderer>().bounds.min.y, 0));
 
-        Rect temp = new Rect(pos.x, Screen.height - pos.y, posmax.x - pos.x, pos.y - posmax.y);
+        Rect koordinate = new Rect(pos.x, Screen.height - pos.y, posmax.x - pos.x, pos.y - posmax.y);
 
-        Vector3 tacka = new Vector3(Screen.width - (temp.width / 2), (temp.height / 2), 1);//na sredinu uz ivice
+        Vector3 tacka = new Vector3(Screen.width - (koordinate.width / 2), (koordinate.height / 2), 1);//na sredinu uz ivice
 		Vector3 pozicija = kamera.ScreenToWorldPoint(tacka);
 		pozicija.z = Help_dugme.transform.position.z;
         Help_dugme.transform.position = pozicija;
