@@ -83,10 +83,8 @@ public class Ukrasavanje : MonoBehaviour {
 	/// entry must be named with two leading digits such as "07". A shorter name or non-digits
 	/// throws.
 	/// </summary>
-	private int RedniBroj(GameObject tmp)	{
-		string str = tmp.transform.name;
-		int broj = int.Parse(str.Substring(0,2));
-		return broj;
+	private int RedniBroj(GameObject deo)	{
+		return int.Parse(deo.name.Substring(0,2));
 	}
 
 	/// <summary>
