@@ -63,8 +63,7 @@ public class Sina_Kvasac : MonoBehaviour {
 			if(index >= 5){
 				index = 1;
 			}
-			float vtmp =index/columns;
-			Vector2 offset = new Vector2(vtmp,0);
+			Vector2 offset = new Vector2(index/columns,0);
 			Elementi[2].transform.GetComponent<Renderer>().material.mainTextureOffset =offset;
 			yield return new WaitForSeconds(1.0f/framesPerSecond);
 		}

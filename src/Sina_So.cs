@@ -39,8 +39,7 @@ public class Sina_So : MonoBehaviour {
 			if(index >= 3){
 				index = 1;
 			}
-			float vtmp =index/columns;
-			Vector2 offset = new Vector2(vtmp,0);
+			Vector2 offset = new Vector2(index/columns,0);
 			Elementi[4].transform.GetComponent<Renderer>().material.mainTextureOffset =offset;
 			yield return new WaitForSeconds(1.0f/framesPerSecond);
 		}
