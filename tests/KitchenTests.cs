@@ -128,11 +128,6 @@ public class KitchenTests
         Assert.True(again.Shown("StartAgainMrlja"));
         again.Do("tap StartAgainMrlja");
         Assert.Equal(2, again.Log.Count(l => l == "Scene: Kitchen"));
-
-        using var good = new Game("Kitchen");
-        Play.Bake(good);
-        Assert.True(good.Shown("goRate"));
-        Assert.False(good.Shown("TajmerRerna"));
     }
 
     [Fact]
@@ -141,6 +136,7 @@ public class KitchenTests
         using var g = new Game("Kitchen");
         Play.BakePerfect(g);
         Assert.True(g.Shown("goRate"));
+        Assert.False(g.Shown("TajmerRerna"));
         g.Do("wait 3");
         Assert.Equal(5, Enumerable.Range(0, 5).Count(i => g.Shown("ZvezdiceRate" + i)));
         Assert.True(g.Shown("exellent_text"));
